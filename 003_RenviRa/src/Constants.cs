@@ -1,0 +1,6 @@
+namespace RenviRa
+{
+    class Constants
+    {
+    }
+}
