@@ -125,14 +125,13 @@ namespace RenviRa
                          p_AppointmentItem.RecurrenceObject.DailyRecurrence.EndAfter &&
                          p_AppointmentItem.RecurrenceObject.DailyRecurrence.EveryWeekDay)
                 {
-                    l_strRecurrence = "RRULE:FREQ=DAILY;INTERVAL=" +
-                                      p_AppointmentItem.RecurrenceObject.DailyRecurrence.Interval +
+                    l_strRecurrence = "RRULE:FREQ=DAILY;INTERVAL=1" +
                                       ";COUNT=" + p_AppointmentItem.RecurrenceObject.DailyRecurrence.Occurrence +
                                       ";BYDAY=" + DAYS + ";";
                 }
                 else
                     l_strRecurrence = "RRULE:FREQ=DAILY;INTERVAL=" +
-                                      p_AppointmentItem.RecurrenceObject.DailyRecurrence.Interval + ";";
+                                      (p_AppointmentItem.RecurrenceObject.DailyRecurrence.EveryWeekDay ? "1;BYDAY=" + DAYS : p_AppointmentItem.RecurrenceObject.DailyRecurrence.Interval.ToString()) + ";";
 
                 // View the complete daily recurrence RFC2445 spec at http://tools.ietf.org/html/rfc2445.html#page-125
             }
@@ -183,10 +182,7 @@ namespace RenviRa
                     p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.Occurrence != 0 &&
                     p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.EndAfter)
                 {
-                    // This tests for null only, while l_strDay above tests for empty. So an empty
-                    // DayOfMonth takes this branch with l_strDay null, which adds nothing, and the
-                    // BYDAY part is dropped.
-                    if (p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.DayOfMonth != null)
+                    if (!String.IsNullOrEmpty(p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.DayOfMonth))
                     {
                         l_strRecurrence = "RRULE:FREQ=MONTHLY;INTERVAL=" +
                                           p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.Interval +
@@ -264,7 +260,7 @@ namespace RenviRa
 
                     l_RecurrenceRangeEndDate = l_strYearEndDate + l_strMonthEndDate + l_strDayEndDate + "T" +
                                                l_strHourEndDate + l_strMinutesEndDate + l_strSecondsEndDate + "Z";
-                    if (p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.DayOfMonth != null)
+                    if (!String.IsNullOrEmpty(p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.DayOfMonth))
                     {
                         l_strRecurrence = "RRULE:FREQ=MONTHLY;INTERVAL=" +
                                           p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.Interval +
@@ -283,7 +279,7 @@ namespace RenviRa
                 else
                 {
                     // With no ending, only INTERVAL and the day selector remain.
-                    if (p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.DayOfMonth != null)
+                    if (!String.IsNullOrEmpty(p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.DayOfMonth))
                     {
                         l_strRecurrence = "RRULE:FREQ=MONTHLY;INTERVAL=" +
                                           p_AppointmentItem.RecurrenceObject.MonthlyRecurrence.Interval +

@@ -1,0 +1,10 @@
+namespace TORTEZA.SysMessagingItems
+{
+    /// <summary>
+    /// A calendar item read from the source mailbox.
+    /// </summary>
+    public class AppointmentItem
+    {
+        public Recurrence RecurrenceObject;
+    }
+}
