@@ -36,8 +36,8 @@ namespace IMAPWriter
         private string m_Password = null;
         private bool m_bInternetConnection = false;
         /// <summary>
-        /// Chooses the raw-command branch in AddFolder and AddItem. Nothing in this class ever sets
-        /// it, so it is independent of Constants.UseImapCommands, which the constructor checks.
+        /// Chooses the raw-command branch in AddFolder and AddItem. The constructor sets it from
+        /// Constants.UseImapCommands, which also chooses the kind of session.
         /// </summary>
         internal bool m_bUseIMAPCommands = false;
         /// <summary>
@@ -105,6 +105,7 @@ namespace IMAPWriter
             m_Userid = p_UserName;
             m_IMAPServerName = p_IMapServerName;
             m_TmpFolderPath = p_TempPath;
+            m_bUseIMAPCommands = Constants.UseImapCommands;
 
             // The checks use substring matching on the lowercased host name. Later matches win, so
             // a host containing two of these fragments gets the last one.
@@ -686,7 +687,7 @@ namespace IMAPWriter
                         objThradData = new ThreadData();
                         objThradData.Path = p_objFolder.m_folderPath;
                         objThradData.objGenericMsgItem = p_objParams.objGenericMsgItem;
-                        StartExecution(objThradData);
+                        bReturnVal = StartExecution(objThradData);
                     }
                 }
                 return bReturnVal;
@@ -1030,7 +1031,7 @@ namespace IMAPWriter
                                 p_param.ssl.Flush();
 
                                 ItemInfo objExportItemInfo = new ItemInfo();
-                                objExportItemInfo.Type = ItemType.Email;
+                                objExportItemInfo.Type = ItemType.EMAIL;
 
                                 if (CloudServer == Constants.CloudPlatform.Google)
                                 {
@@ -1252,17 +1253,17 @@ namespace IMAPWriter
         /// <param name="objThradData"></param>
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void StartExecution(object objThradData)
+        internal bool StartExecution(object objThradData)
         {
             string strFunctionName = "StartExecution";
-            string tmpEMLPath = null; string strDestipath = null;
+            string tmpEMLPath = null; string strDestipath = null; bool bReturnVal = false;
             try
             {
                 strDestipath = ((ThreadData)objThradData).Path;
                 strDestipath = strDestipath.Trim('\\');
                 bool unReadFlag = false;
                 GetEMLPath(((ThreadData)objThradData).objGenericMsgItem, ref tmpEMLPath, ref unReadFlag);
-                SaveEmlToFolder(tmpEMLPath, strDestipath, unReadFlag, ((ThreadData)objThradData).objGenericMsgItem);
+                bReturnVal = SaveEmlToFolder(tmpEMLPath, strDestipath, unReadFlag, ((ThreadData)objThradData).objGenericMsgItem);
             }
             catch (Exception ex)
             {
@@ -1278,6 +1279,7 @@ namespace IMAPWriter
                 }
                 catch (Exception) { }
             }
+            return bReturnVal;
         }
 
         /// <summary>
@@ -1347,9 +1349,7 @@ namespace IMAPWriter
                                 {
                                     strNew = strNew.Substring(0, strNew.IndexOf("/O="));
                                 }
-                                // strTo starts as null, so the rebuilt list begins with a comma.
-                                // For example, two entries give ",Ann,Bob".
-                                strTo = strTo + "," + strNew;
+                                strTo = (strTo == null ? "" : strTo + ",") + strNew;
                             }
 
                             objEml.AddHeaderField("To", strTo);
@@ -1373,7 +1373,7 @@ namespace IMAPWriter
                                 {
                                     strNew = strNew.Substring(0, strNew.IndexOf("/O="));
                                 }
-                                strTo = strTo + "," + strNew;
+                                strTo = (strTo == null ? "" : strTo + ",") + strNew;
                             }
 
                             objEml.AddHeaderField("Cc", strTo);
@@ -1396,7 +1396,7 @@ namespace IMAPWriter
                                 {
                                     strNew = strNew.Substring(0, strNew.IndexOf("/O="));
                                 }
-                                strTo = strTo + "," + strNew;
+                                strTo = (strTo == null ? "" : strTo + ",") + strNew;
                             }
 
                             objEml.AddHeaderField("Bcc", strTo);
@@ -1457,7 +1457,7 @@ namespace IMAPWriter
 
 
                 ItemInfo objExportItemInfo = new ItemInfo();
-                objExportItemInfo.Type = ItemType.Email;
+                objExportItemInfo.Type = ItemType.EMAIL;
                 objExportItemInfo.FolderPath = p_Destipath; objExportItemInfo.Subject = objEml.Subject;
                 objExportItemInfo.ExportedEntryID = ((Mail)objGenericMsgItem).m_objMailID.m_strMailID;
 

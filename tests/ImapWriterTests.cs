@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using MailKit;
+using MimeKit;
+using TORTEZA.SysMessagingItems;
+using TORTEZA.Writer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The IMAP writer plug-in, loaded through WriterManager, against the IMAP stand-in.
+    /// </summary>
+    public class ImapWriterTests
+    {
+        private static Folder NewFolder(string p_strPath)
+        {
+            return new Folder { m_folderPath = p_strPath, m_FolderType = FolderType.FOLDER_TYPE_IPF_NOTE, m_objFolderID = new FolderID { m_strFolderID = p_strPath } };
+        }
+
+        private static Mail NewMail(string p_strSubject, bool p_bUnRead)
+        {
+            return new Mail { Subject = p_strSubject, SenderName = "Ann", SenderEmailAddress = "ann@example.com", To = "bob@example.com; carol@example.com",
+                              Body = "Body of " + p_strSubject, SentOn = new DateTime(2024, 5, 6, 7, 8, 9), UnRead = p_bUnRead };
+        }
+
+        private static IMessageSummary[] Messages(string p_strMailbox)
+        {
+            using (var l_objClient = StandIns.Imap())
+            {
+                IMailFolder l_objFolder = l_objClient.GetFolder(p_strMailbox);
+                l_objFolder.Open(FolderAccess.ReadOnly);
+                return l_objFolder.Fetch(0, -1, MessageSummaryItems.Envelope | MessageSummaryItems.Flags).ToArray();
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordGivesNoWriter()
+        {
+            Assert.Null(StandIns.ImapWriter("not-the-password"));
+        }
+
+        [Fact]
+        public void FolderPathBecomesNestedMailboxes()
+        {
+            IWriter l_objWriter = StandIns.ImapWriter(StandIns.Password);
+            Assert.True(l_objWriter.AddFolder(NewFolder("Inbox\\Projects\\2024")));
+            l_objWriter.Release();
+            using (var l_objClient = StandIns.Imap())
+            {
+                IMailFolder l_objYear = l_objClient.GetFolder("INBOX/Projects/2024");
+                Assert.Equal("INBOX/Projects", l_objYear.ParentFolder.FullName);
+            }
+        }
+
+        [Fact]
+        public void MailFromFieldsAndFromEmlArrive()
+        {
+            string l_strMailbox = "Inbox\\Uploads " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            IWriter l_objWriter = StandIns.ImapWriter(StandIns.Password);
+            var l_lstExported = new System.Collections.Generic.List<string>();
+            l_objWriter.OnExportSuccess += p_objInfo => l_lstExported.Add(p_objInfo.Subject);
+            Folder l_objFolder = NewFolder(l_strMailbox);
+            l_objWriter.AddFolder(l_objFolder);
+
+            Assert.True(l_objWriter.AddItem(l_objFolder, new CreateParams { objGenericMsgItem = NewMail("By its fields", true) }));
+
+            string l_strEml = Path.Combine(StandIns.BinDir, "Temp", Guid.NewGuid() + ".eml");
+            var l_objMessage = new MimeMessage();
+            l_objMessage.From.Add(new MailboxAddress("Dave", "dave@example.com"));
+            l_objMessage.To.Add(new MailboxAddress("Eve", "eve@example.com"));
+            l_objMessage.Subject = "From an EML file";
+            l_objMessage.Body = new TextPart("plain") { Text = "Hello" };
+            l_objMessage.WriteTo(l_strEml);
+            Mail l_objEmlMail = NewMail("ignored", false);
+            l_objEmlMail.m_strEMLFilePath = l_strEml;
+            Assert.True(l_objWriter.AddItem(l_objFolder, new CreateParams { objGenericMsgItem = l_objEmlMail }));
+            l_objWriter.Release();
+
+            Assert.Equal(new[] { "By its fields", "From an EML file" }, l_lstExported);
+            IMessageSummary[] l_arrMessages = Messages(l_strMailbox.Replace('\\', '/').Replace("Inbox", "INBOX"));
+            Assert.Equal(2, l_arrMessages.Length);
+            IMessageSummary l_objFields = l_arrMessages.Single(m => m.Envelope.Subject == "By its fields");
+            Assert.False(l_objFields.Flags.Value.HasFlag(MessageFlags.Seen));
+            Assert.Equal("bob@example.com, carol@example.com", string.Join(", ", l_objFields.Envelope.To.Mailboxes.Select(m => m.Address)));
+            Assert.True(l_arrMessages.Single(m => m.Envelope.Subject == "From an EML file").Flags.Value.HasFlag(MessageFlags.Seen));
+        }
+
+        [Fact]
+        public void RawCommandsCreateFolderAndUploadMail()
+        {
+            string l_strMailbox = "Inbox\\Raw-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            IWriter l_objWriter = StandIns.ImapWriter(StandIns.Password, true);
+            Assert.NotNull(l_objWriter);
+            var l_objExported = new ManualResetEvent(false);
+            l_objWriter.OnExportSuccess += p_objInfo => l_objExported.Set();
+            Folder l_objFolder = NewFolder(l_strMailbox);
+            l_objWriter.AddFolder(l_objFolder);
+            l_objWriter.AddItem(l_objFolder, new CreateParams { objGenericMsgItem = NewMail("Over raw commands", false) });
+            Assert.True(l_objExported.WaitOne(30000));
+            l_objWriter.Release();
+
+            string l_strServerName = l_strMailbox.Replace('\\', '/').Replace("Inbox", "INBOX");
+            IMessageSummary[] l_arrMessages = null;
+            for (int i = 0; i < 50 && (l_arrMessages == null || l_arrMessages.Length == 0); i++)
+            {
+                Thread.Sleep(100);
+                l_arrMessages = Messages(l_strServerName);
+            }
+            Assert.Equal("Over raw commands", l_arrMessages.Single().Envelope.Subject);
+        }
+    }
+}

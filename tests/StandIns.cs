@@ -1,0 +1,56 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using MailKit.Net.Imap;
+using TORTEZA.Writer;
+using TORTEZA.Writer.SysWriterCommon;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Brings up the stand-in servers through stubs/setup.sh, as the README does, and loads writers as the wizard does.
+    /// </summary>
+    internal static class StandIns
+    {
+        public const string Account = "migration@gmail.com";
+        public const string Password = "Migrate-2024";
+        public static readonly string BinDir = Path.GetDirectoryName(typeof(StandIns).Assembly.Location);
+        private static bool s_bStarted;
+
+        public static void Start()
+        {
+            if (s_bStarted)
+                return;
+            Process l_objSetup = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(BinDir, "..", "stubs", "setup.sh") + "\"") { UseShellExecute = false, RedirectStandardError = true });
+            string l_strErrors = l_objSetup.StandardError.ReadToEnd();
+            l_objSetup.WaitForExit();
+            Assert.True(l_objSetup.ExitCode == 0, l_strErrors);
+            s_bStarted = true;
+        }
+
+        public static IWriter ImapWriter(string p_strPassword, bool p_bImapCommands = false)
+        {
+            Start();
+            CreateMailboxWriterParams l_objParams = new CreateMailboxWriterParams
+            {
+                userInfo = new GenericUserInfo(), tempPath = BinDir + "\\Temp", UserAdmin = new Credentials(Account, p_strPassword),
+                IMAPServerName = "imap.gmail.com", PortNumber = 993, IsImapCommands = p_bImapCommands
+            };
+            Directory.CreateDirectory(Path.Combine(BinDir, "Temp"));
+            return (IWriter)new TORTEZA.WriterManager.WriterManager().GetWriter(BinDir + "\\IMAPWriter.dll", "IMAPWriter.IMAPWriterFactory", new object[] { l_objParams });
+        }
+
+        /// <summary>A client of the IMAP stand-in, to look at what the writer left there.</summary>
+        public static ImapClient Imap()
+        {
+            Start();
+            ImapClient l_objClient = new ImapClient();
+            l_objClient.Connect("imap.gmail.com", 993, true);
+            l_objClient.Authenticate(Account, Password);
+            return l_objClient;
+        }
+    }
+}
