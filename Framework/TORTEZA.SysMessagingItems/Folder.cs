@@ -22,5 +22,8 @@ namespace TORTEZA.SysMessagingItems
         public FolderID m_objFolderID;
         public string m_folderPath;
         public FolderType m_FolderType;
+        public string m_strMailboxName;
+        public string m_strFolderName;
+        public uint FolderItemCount;
     }
 }

@@ -41,11 +41,15 @@ namespace TORTEZA.SysMessagingItems
     }
 
     /// <summary>
-    /// The id of a mail within its source folder.
+    /// The id of an item within its source folder.
     /// </summary>
-    public class MailID
+    public class ItemID
     {
         public FolderID m_objFolderID;
+    }
+
+    public class MailID : ItemID
+    {
         public string m_strMailID;
     }
 
