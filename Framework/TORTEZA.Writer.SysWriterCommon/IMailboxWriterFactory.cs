@@ -39,4 +39,13 @@ namespace TORTEZA.Writer.SysWriterCommon
         public string tokenPath;
         public string AdminId;
     }
+
+    /// <summary>
+    /// What a file writer (PST) needs: the file to write and the size at which it starts a new one.
+    /// </summary>
+    public class CreateWriterParams
+    {
+        public string p_strPath;
+        public long SizeLimit;
+    }
 }

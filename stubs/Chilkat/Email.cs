@@ -1,6 +1,7 @@
 // Stand-in for Chilkat.Email (the commercial Chilkat library is not served): the members the project
 // calls, handing the MIME work on to MimeKit.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using MimeKit;
@@ -108,6 +109,59 @@ namespace Chilkat
         public bool AddBcc(string p_strName, string p_strAddress)
         {
             return AddAddress(m_objMessage.Bcc, p_strName, p_strAddress);
+        }
+
+        public int NumAttachments
+        {
+            get { return Attachments().Count; }
+        }
+
+        /// <summary>The decoded size in bytes of the attachment at the index.</summary>
+        public int GetAttachmentSize(int p_iIndex)
+        {
+            using (MemoryStream l_objStream = new MemoryStream())
+            {
+                ((MimePart)Attachments()[p_iIndex].Value).Content.DecodeTo(l_objStream);
+                return (int)l_objStream.Length;
+            }
+        }
+
+        public bool DropSingleAttachment(int p_iIndex)
+        {
+            KeyValuePair<Multipart, MimeEntity> l_objAttachment = Attachments()[p_iIndex];
+            return l_objAttachment.Key.Remove(l_objAttachment.Value);
+        }
+
+        public void DropAttachments()
+        {
+            foreach (KeyValuePair<Multipart, MimeEntity> l_objAttachment in Attachments())
+                l_objAttachment.Key.Remove(l_objAttachment.Value);
+        }
+
+        /// <summary>Keeps only the file name of each attachment's file name.</summary>
+        public void RemoveAttachmentPaths()
+        {
+            foreach (KeyValuePair<Multipart, MimeEntity> l_objAttachment in Attachments())
+            {
+                MimePart l_objPart = l_objAttachment.Value as MimePart;
+                if (l_objPart != null && l_objPart.FileName != null)
+                    l_objPart.FileName = Path.GetFileName(l_objPart.FileName.Replace('\\', '/'));
+            }
+        }
+
+        // The attachments in message order, each with the multipart that holds it.
+        private List<KeyValuePair<Multipart, MimeEntity>> Attachments()
+        {
+            List<KeyValuePair<Multipart, MimeEntity>> l_lstAttachments = new List<KeyValuePair<Multipart, MimeEntity>>();
+            using (MimeIterator l_objIterator = new MimeIterator(m_objMessage))
+            {
+                while (l_objIterator.MoveNext())
+                {
+                    if (l_objIterator.Current is MimePart && ((MimePart)l_objIterator.Current).IsAttachment && l_objIterator.Parent is Multipart)
+                        l_lstAttachments.Add(new KeyValuePair<Multipart, MimeEntity>((Multipart)l_objIterator.Parent, l_objIterator.Current));
+                }
+            }
+            return l_lstAttachments;
         }
 
         private static bool AddAddress(InternetAddressList p_objList, string p_strName, string p_strAddress)

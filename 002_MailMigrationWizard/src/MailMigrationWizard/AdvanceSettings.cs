@@ -70,11 +70,11 @@ namespace MailMigrationWizard
             ISAdvSettingsSelected = false;
             Close();
         }
-        protected override CreateParams CreateParams
+        protected override System.Windows.Forms.CreateParams CreateParams
         {
             get
             {
-                CreateParams handleParam = base.CreateParams;
+                System.Windows.Forms.CreateParams handleParam = base.CreateParams;
                 // Two extended window style bits are added to whatever the base form supplies.
                 handleParam.ExStyle |= 0x02000000;   
                 handleParam.ExStyle |= 0x00080000;   

@@ -458,7 +458,7 @@ namespace MailMigrationWizard
             }
         }
 
-        protected override CreateParams CreateParams
+        protected override System.Windows.Forms.CreateParams CreateParams
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get

@@ -24,8 +24,8 @@ using TORTEZA.MailExaminerCommon;
 using TORTEZA.ReaderManager;
 using TORTEZA.WriterManager;
 using TORTEZA.SysMessagingItems;
-using TORTEZA.MailExaminerCommon.Logging;
 using MailMigrationWizard.Classes;
+using ItemType = MailMigrationWizard.Classes.ItemType;
 using log4net;
 
 namespace MailMigrationWizard.UserControls
