@@ -19,6 +19,8 @@ namespace Tests
         public static string Answer = "OK";
         /// <summary>The texts of the message boxes answered so far.</summary>
         public static readonly List<string> Messages = new List<string>();
+        /// <summary>What the test does, as a user would, while a dialog of the program is open.</summary>
+        public static Action OnTick;
 
         /// <summary>
         /// Runs the body as a new start of the program: in an application domain of its own, which reads the
@@ -43,7 +45,12 @@ namespace Tests
             Thread l_objThread = new Thread(() =>
             {
                 System.Windows.Forms.Timer l_objTimer = new System.Windows.Forms.Timer { Interval = 200 };
-                l_objTimer.Tick += (sender, e) => AnswerMessageBoxes();
+                l_objTimer.Tick += (sender, e) =>
+                {
+                    AnswerMessageBoxes();
+                    if (OnTick != null)
+                        OnTick();
+                };
                 l_objTimer.Start();
                 try { p_objBody(); }
                 catch (Exception ex) { l_objError = ex; }
@@ -52,8 +59,12 @@ namespace Tests
             l_objThread.SetApartmentState(ApartmentState.STA);
             Messages.Clear();
             Answer = "OK";
+            OnTick = null;
             l_objThread.Start();
-            Assert.True(l_objThread.Join(180000), "the window did not finish");
+            if (!l_objThread.Join(120000))
+                throw new Exception("the window did not finish: " + string.Join(" | ", Messages));
+            if (l_objError != null && !AppDomain.CurrentDomain.IsDefaultAppDomain())
+                throw new Exception(l_objError.ToString());
             if (l_objError != null)
                 ExceptionDispatchInfo.Capture(l_objError).Throw();
         }
@@ -73,6 +84,17 @@ namespace Tests
                     }
                 }
             }
+        }
+
+        /// <summary>The open window of that kind, if any.</summary>
+        public static T Open<T>() where T : Form
+        {
+            foreach (Form l_objForm in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (l_objForm is T && l_objForm.Visible)
+                    return (T)l_objForm;
+            }
+            return null;
         }
 
         private static IEnumerable<Form> Cast(this FormCollection p_objForms)
