@@ -43,6 +43,25 @@ namespace Tests
             return (IWriter)new TORTEZA.WriterManager.WriterManager().GetWriter(BinDir + "\\IMAPWriter.dll", "IMAPWriter.IMAPWriterFactory", new object[] { l_objParams });
         }
 
+        /// <summary>The G Suite writer, signed in as the user, or as the user of a domain through its admin.</summary>
+        public static IWriter GSuiteWriter(string p_strUserId, string p_strAdminId = null)
+        {
+            Start();
+            CreateMailboxWriterParams l_objParams = new CreateMailboxWriterParams
+            {
+                userInfo = new GenericUserInfo(), tempPath = BinDir + "\\Temp", UserId = p_strUserId, AdminId = p_strAdminId,
+                tokenPath = BinDir + "//Token"
+            };
+            return (IWriter)new TORTEZA.WriterManager.WriterManager().GetWriter(BinDir + "\\RenviRa.dll", "RenviRa.GappsFactory", new object[] { l_objParams });
+        }
+
+        /// <summary>What the Google stand-in stored: a file of its data folder.</summary>
+        public static string GoogleData(params string[] p_arrPath)
+        {
+            string l_strPath = Path.Combine("/var/lib/mailmigration-stubs/google", Path.Combine(p_arrPath));
+            return File.Exists(l_strPath) ? File.ReadAllText(l_strPath) : "";
+        }
+
         /// <summary>A client of the IMAP stand-in, to look at what the writer left there.</summary>
         public static ImapClient Imap()
         {

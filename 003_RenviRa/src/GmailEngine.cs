@@ -58,6 +58,7 @@ namespace RenviRa
         DriveService m_DriveSer;
         private string[] m_Scopes;
         internal Guid m_writerGUID;
+        internal SysGappsWriter m_objWriter;
         private String SERVICE_ACCOUNT_PKCS12_FILE_PATH = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Prinovex_Google_Writer.p12";
         private OAuth2Parameters parameters;
         BackgroundWorker m_backgroundWorker = null;
@@ -155,8 +156,8 @@ namespace RenviRa
                         m_backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker_DoWork);
                         m_backgroundWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
                         m_backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
-                        m_backgroundWorker.RunWorkerAsync(p_objCreateParam);
                         resetEvent.Reset();
+                        m_backgroundWorker.RunWorkerAsync(p_objCreateParam);
                         resetEvent.WaitOne();
                     }
                     catch (Exception exp)
@@ -704,12 +705,13 @@ namespace RenviRa
                 {
                     if (isSuccess)
                     {
-                        SysGappsWriter writer = new SysGappsWriter();
+                        SysGappsWriter writer = m_objWriter;
                         writer.RaiseOnExportSuccess(info);
                     }
                     else
                     {
                         info.ErrorMsg = "Fail To Export";
+                        m_objWriter.RaiseOnExportFailure(info);
                     }
                 }
                 return isSuccess;
@@ -1108,7 +1110,7 @@ namespace RenviRa
                     ImdFile = new Byte[objFileName.Length];
                     objFileName.Close();
                     string contents = System.IO.File.ReadAllText(p_EMLPath);
-                    ImdFile = System.Text.Encoding.ASCII.GetBytes(contents);
+                    ImdFile = System.IO.File.ReadAllBytes(p_EMLPath);
 
                     ImdFileStr = System.Convert.ToBase64String(ImdFile).TrimEnd(paddingChars).Replace('+', '-').Replace('/', '_');
                     if (m_MailService == null)
@@ -1265,11 +1267,10 @@ namespace RenviRa
                                 {
                                     p_lblNameStr = p_lblNameStr.Replace("  ", " ");
                                 }
-                                ParentLblId = getLabelId(f_LblList, p_lblNameStr);
+                                ParentLblId = getLabelId(f_LblList, (createLbl + "/" + s).Trim(new char[] { '/' }).Replace("/", "\\"));
                                 if (ParentLblId != null)
                                 {
                                     f_Lbl = p_MailService.Users.Labels.Get("me", ParentLblId).Execute();
-                                    f_Lbl = null;
                                     createLbl = createLbl + "/" + s;
                                 }
                                 else

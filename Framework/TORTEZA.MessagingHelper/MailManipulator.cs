@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Logger;
 using MimeKit;
 using TORTEZA.SysMessagingItems;
@@ -39,6 +40,31 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.LogError("MailManipulator", "convertEmailItemToEml", ex);
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Writes the mail as an Outlook message (.msg) to p_strMsgPath, through its RFC 822 form.
+        /// </summary>
+        /// <returns>true when the file was written.</returns>
+        public bool convertEmailItemToMsg(ref Mail p_objMail, string p_strMsgPath, string p_strTempFolder)
+        {
+            string l_strEml = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".eml");
+            try
+            {
+                if (!convertEmailItemToEml(ref p_objMail, l_strEml, p_strTempFolder))
+                    return false;
+                MsgKit.Converter.ConvertEmlToMsg(l_strEml, p_strMsgPath);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.LogError("MailManipulator", "convertEmailItemToMsg", ex);
+                return false;
+            }
+            finally
+            {
+                File.Delete(l_strEml);
             }
         }
 
