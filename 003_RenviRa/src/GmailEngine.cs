@@ -1833,8 +1833,6 @@ namespace RenviRa
                                 objPostalAddress.City = p_ContactItemObj.HomeAddressCity;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.HomeAddressCountry) && !string.IsNullOrWhiteSpace(p_ContactItemObj.HomeAddressCountry))
                                 objPostalAddress.Country = p_ContactItemObj.HomeAddressCountry;
-                            if (!string.IsNullOrEmpty(p_ContactItemObj.HomeAddressCountryCode) && !string.IsNullOrWhiteSpace(p_ContactItemObj.HomeAddressCountryCode))
-                                objPostalAddress.Postcode = p_ContactItemObj.HomeAddressCountryCode;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.HomeAddressPostalCode) && !string.IsNullOrWhiteSpace(p_ContactItemObj.HomeAddressPostalCode))
                                 objPostalAddress.Postcode = p_ContactItemObj.HomeAddressPostalCode;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.HomeAddressPostOfficeBox) && !string.IsNullOrWhiteSpace(p_ContactItemObj.HomeAddressPostOfficeBox))
@@ -1876,8 +1874,6 @@ namespace RenviRa
                                 objPostalAddress.City = p_ContactItemObj.BusinessAddressCity;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.BusinessAddressCountry) && !string.IsNullOrWhiteSpace(p_ContactItemObj.BusinessAddressCountry))
                                 objPostalAddress.Country = p_ContactItemObj.BusinessAddressCountry;
-                            if (!string.IsNullOrEmpty(p_ContactItemObj.WorkAddressCountryCode) && !string.IsNullOrWhiteSpace(p_ContactItemObj.WorkAddressCountryCode))
-                                objPostalAddress.Postcode = p_ContactItemObj.WorkAddressCountryCode;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.BusinessAddressPostalCode) && !string.IsNullOrWhiteSpace(p_ContactItemObj.BusinessAddressPostalCode))
                                 objPostalAddress.Postcode = p_ContactItemObj.BusinessAddressPostalCode;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.BusinessAddressPostOfficeBox) && !string.IsNullOrWhiteSpace(p_ContactItemObj.BusinessAddressPostOfficeBox))
@@ -1919,8 +1915,6 @@ namespace RenviRa
                                 objPostalAddress.City = p_ContactItemObj.OtherAddressCity;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.OtherAddressCountry) && !string.IsNullOrWhiteSpace(p_ContactItemObj.OtherAddressCountry))
                                 objPostalAddress.Country = p_ContactItemObj.OtherAddressCountry;
-                            if (!string.IsNullOrEmpty(p_ContactItemObj.OtherAddressCountryCode) && !string.IsNullOrWhiteSpace(p_ContactItemObj.OtherAddressCountryCode))
-                                objPostalAddress.Postcode = p_ContactItemObj.OtherAddressCountryCode;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.OtherAddressPostalCode) && !string.IsNullOrWhiteSpace(p_ContactItemObj.OtherAddressPostalCode))
                                 objPostalAddress.Postcode = p_ContactItemObj.OtherAddressPostalCode;
                             if (!string.IsNullOrEmpty(p_ContactItemObj.OtherAddressPostOfficeBox) && !string.IsNullOrWhiteSpace(p_ContactItemObj.OtherAddressPostOfficeBox))
@@ -2072,7 +2066,7 @@ namespace RenviRa
                         if (!string.IsNullOrEmpty(p_ContactItemObj.ComputerNetworkName) && !string.IsNullOrWhiteSpace(p_ContactItemObj.ComputerNetworkName))
                             conObj.ContactEntry.UserDefinedFields.Add(new UserDefinedField(p_ContactItemObj.ComputerNetworkName, "ComputerNetworkName"));
                         if (!string.IsNullOrEmpty(p_ContactItemObj.CustomerID) && !string.IsNullOrWhiteSpace(p_ContactItemObj.CustomerID))
-                            conObj.ContactEntry.UserDefinedFields.Add(new UserDefinedField("CustomerID", p_ContactItemObj.CustomerID));
+                            conObj.ContactEntry.UserDefinedFields.Add(new UserDefinedField(p_ContactItemObj.CustomerID, "CustomerID"));
                         if (!string.IsNullOrEmpty(p_ContactItemObj.Gender.ToString()) && !string.IsNullOrWhiteSpace(p_ContactItemObj.Gender.ToString()))
                         {
                             Google.GData.Contacts.Gender g = null;
@@ -2393,7 +2387,7 @@ namespace RenviRa
                             }
                             if (obj_addedCal == null || Folder_Path != p_AppointmentItem.FolderPath)
                             {
-                                obj_calendar = new Google.Apis.Calendar.v3.Data.Calendar();
+                                obj_calendar = new Google.Apis.Calendar.v3.Data.Calendar() { TimeZone = obj_calendar.TimeZone };
                                 String FolderName = p_AppointmentItem.FolderPath.TrimEnd(new char[] { '\\' });
                                 FolderName = FolderName.Substring(FolderName.LastIndexOf("\\") + 1);
                                 obj_calendar.Summary = FolderName;
@@ -2457,9 +2451,7 @@ namespace RenviRa
                                 else
                                 {
                                     TzTimeZone f_TimeZone = null;
-                                    string dataNeeded = TimeZoneInfo.Local.DisplayName;
-                                    dataNeeded = dataNeeded.Remove(dataNeeded.IndexOf(")"));
-                                    dataNeeded = dataNeeded.Remove(0, dataNeeded.IndexOf("+"));
+                                    string dataNeeded = (TimeZoneInfo.Local.BaseUtcOffset < TimeSpan.Zero ? "-" : "+") + TimeZoneInfo.Local.BaseUtcOffset.ToString(@"hh\:mm");
                                     f_TimeZone = TzTimeZone.GetTimeZoneByOffset(dataNeeded);
                                     f_StartDateTime.TimeZone = f_TimeZone.DaylightName;
                                 }
@@ -2479,9 +2471,7 @@ namespace RenviRa
                                 else
                                 {
                                     TzTimeZone f_TimeZone = null;
-                                    string dataNeeded = TimeZoneInfo.Local.DisplayName;
-                                    dataNeeded = dataNeeded.Remove(dataNeeded.IndexOf(")"));
-                                    dataNeeded = dataNeeded.Remove(0, dataNeeded.IndexOf("+"));
+                                    string dataNeeded = (TimeZoneInfo.Local.BaseUtcOffset < TimeSpan.Zero ? "-" : "+") + TimeZoneInfo.Local.BaseUtcOffset.ToString(@"hh\:mm");
                                     f_TimeZone = TzTimeZone.GetTimeZoneByOffset(dataNeeded);
                                     f_EndDateTime.TimeZone = f_TimeZone.DaylightName;
                                 }
@@ -2652,9 +2642,9 @@ namespace RenviRa
                             if (p_AppointmentItem.AllDayEvent)
                             {
                                 EventDateTime f_StartTime = new EventDateTime();
-                                f_StartTime.Date = p_AppointmentItem.Start.Year + "-" + p_AppointmentItem.Start.Month + "-" + p_AppointmentItem.Start.Day;
+                                f_StartTime.Date = p_AppointmentItem.Start.ToString("yyyy-MM-dd");
                                 EventDateTime f_EndTime = new EventDateTime();
-                                f_EndTime.Date = p_AppointmentItem.End.Year + "-" + p_AppointmentItem.End.Month + "-" + p_AppointmentItem.End.Day;
+                                f_EndTime.Date = p_AppointmentItem.End.ToString("yyyy-MM-dd");
                                 virtualEvent.Start = f_StartTime;
                                 virtualEvent.End = f_EndTime;
                                 virtualEvent.OriginalStartTime = f_StartTime;

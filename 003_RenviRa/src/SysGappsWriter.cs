@@ -42,6 +42,19 @@ namespace RenviRa
             return m_objGmailEngine.addItem(p_objFolder, p_objParams);
         }
 
+        /// <summary>Uploads the file to the user's Drive, into the Drive folder if one is given.</summary>
+        /// <returns>The Drive file's id.</returns>
+        public string saveFileToDrive(string p_strFilePath, string p_strFolderId)
+        {
+            return m_objGmailEngine.saveFileToDrive(p_strFilePath, p_strFolderId);
+        }
+
+        /// <summary>Creates a Drive folder of the folder's name and uploads the folder's files into it.</summary>
+        public bool saveFolderToDrive(string p_strFolderPath)
+        {
+            return m_objGmailEngine.saveFolderToDrive(p_strFolderPath);
+        }
+
         /// <summary>
         /// The Google services keep no connection open, so there is nothing to close.
         /// </summary>

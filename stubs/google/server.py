@@ -2,14 +2,17 @@
 """Stand-in for Google's services, for the G Suite writer: one HTTPS server on 127.0.0.1:443 that the Google host
 names point at. It signs in (the token endpoint issues a token to any client: for a refresh token that the
 set-up granted, as a browser consent would, or for a service account's JWT on behalf of its 'sub' user) and
-serves the Directory user lookup and Gmail labels and messages. Whatever it receives is stored under the data
-folder, per user, and lists and gets are answered from what is stored.
+serves the Directory user lookup, Gmail labels and messages, Calendar calendars and events, Drive files (v3
+resumable uploads, v2 file lookups) and the GData Contacts feeds (contacts, groups, photos). Whatever it
+receives is stored under the data folder, per user, and lists and gets are answered from what is stored.
 Arguments: certificate file, key file, data folder."""
 import base64
 import gzip
 import json
 import os
+import re
 import secrets
+import xml.etree.ElementTree as ET
 import ssl
 import sys
 import threading
@@ -51,10 +54,12 @@ class Handler(BaseHTTPRequestHandler):
         with open(path("requests.log"), "a") as f:
             f.write("%s %s\n" % (self.command, urllib.parse.unquote(self.path)))
 
-    def answer(self, status, body=None, content_type="application/json"):
+    def answer(self, status, body=None, content_type="application/json", headers=()):
         data = b"" if body is None else (body if isinstance(body, bytes) else json.dumps(body).encode())
         self.send_response(status)
         self.send_header("Content-Type", content_type)
+        for name, value in headers:
+            self.send_header(name, value)
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()
         self.wfile.write(data)
@@ -86,6 +91,12 @@ class Handler(BaseHTTPRequestHandler):
             return self.directory(user, parts[3:])
         if parts[:2] == ["gmail", "v1"]:
             return self.gmail(user, parts[2:])
+        if parts[:2] == ["calendar", "v3"]:
+            return self.calendar(user, parts[2:])
+        if parts[:1] == ["drive"] or parts[:2] == ["upload", "drive"]:
+            return self.drive(user, parts)
+        if parts[:2] == ["m8", "feeds"]:
+            return self.contacts(user, parts[2:])
         self.error(404, "Not found: " + url.path)
 
     def do_GET(self):
@@ -153,6 +164,111 @@ class Handler(BaseHTTPRequestHandler):
                 messages.append(stored)
                 save(messages, "users", user, "messages.json")
                 return self.answer(200, dict(stored, threadId=stored["id"]))
+        self.error(404, "Not found")
+
+    def calendar(self, user, parts):
+        with LOCK:
+            calendars = load([], "users", user, "calendars.json")
+            if parts == ["calendars"] and self.command == "POST":
+                calendar = dict(json.loads(self.body()), id=secrets.token_hex(8) + "@group.calendar.google.com")
+                calendars.append(calendar)
+                save(calendars, "users", user, "calendars.json")
+                return self.answer(200, calendar)
+            found = [c for c in calendars if len(parts) > 1 and c["id"] == parts[1]]
+            if not found:
+                return self.error(404, "Not Found")
+            if len(parts) == 2:
+                return self.answer(200, found[0])
+            if parts[2:] == ["events"] and self.command == "POST":
+                event = json.loads(self.body())
+                for edge in ("start", "end"):
+                    when = event.get(edge) or {}
+                    if not when.get("dateTime") and not re.fullmatch(r"\d{4}-\d{2}-\d{2}", when.get("date") or ""):
+                        return self.error(400, "Invalid %s time." % edge)
+                    if when.get("timeZone") and not os.path.exists("/usr/share/zoneinfo/" + when["timeZone"]):
+                        return self.error(400, "Invalid time zone definition for %s time." % edge)
+                for rule in event.get("recurrence") or []:
+                    if not re.fullmatch(r"RRULE:FREQ=(DAILY|WEEKLY|MONTHLY|YEARLY)(;[A-Z]+=[^;\s]+)*;?\s*", rule or "") \
+                            or re.search(r"INTERVAL=0\b|BYDAY=(;|\s|$)", rule):
+                        return self.error(400, "Invalid recurrence rule.")
+                event = dict(event, id=secrets.token_hex(10), calendarId=parts[1])
+                events = load([], "users", user, "events.json")
+                events.append(event)
+                save(events, "users", user, "events.json")
+                return self.answer(200, event)
+        self.error(404, "Not found")
+
+    # Drive: v3 metadata and resumable uploads, v2 lookups; each file's bytes beside the list.
+    def drive(self, user, parts):
+        with LOCK:
+            files = load([], "users", user, "drive.json")
+            if parts == ["drive", "v3", "about"]:
+                return self.error(400, "The 'fields' parameter is required for this method.")
+            if parts == ["drive", "v3", "files"] and self.command == "POST":
+                file = dict(json.loads(self.body() or b"{}"), id=secrets.token_hex(12))
+                files.append(file)
+                save(files, "users", user, "drive.json")
+                return self.answer(200, dict(file, kind="drive#file"))
+            if parts[:3] == ["upload", "drive", "v2"] and self.command == "POST":
+                self.body()
+                return self.answer(200, {}, headers=[("Location", "https://www.googleapis.com/upload/drive/v2/files?uploadType=resumable&upload_id=" + secrets.token_hex(8))])
+            if parts == ["upload", "drive", "v3", "files"] and self.command == "POST":
+                upload = secrets.token_hex(8)
+                save(json.loads(self.body() or b"{}"), "uploads", upload + ".json")
+                return self.answer(200, {}, headers=[("Location", "https://www.googleapis.com/upload/drive/v3/files?uploadType=resumable&upload_id=" + upload)])
+            if parts == ["upload", "drive", "v3", "files"] and self.command == "PUT":
+                upload = self.query.get("upload_id", [""])[0]
+                metadata = load(None, "uploads", upload + ".json")
+                if metadata is None:
+                    return self.error(404, "No such upload")
+                data = self.body()
+                first, last, total = (re.match(r"bytes (\d+|\*)-?(\d*)/(\d+|\*)", self.headers.get("Content-Range", "bytes */0")).groups())
+                with open(path("uploads", upload), "ab") as f:
+                    f.write(data)
+                received = os.path.getsize(path("uploads", upload))
+                if total != "*" and received < int(total):
+                    return self.answer(308, None, headers=[("Range", "bytes=0-%d" % (received - 1))])
+                file = dict(metadata, id=secrets.token_hex(12), size=str(received))
+                os.replace(path("uploads", upload), path("users", user, "drive", file["id"]))
+                files.append(file)
+                save(files, "users", user, "drive.json")
+                return self.answer(200, dict(file, kind="drive#file"))
+            if len(parts) == 4 and parts[:3] == ["drive", "v2", "files"]:
+                found = [f for f in files if f["id"] == parts[3]]
+                if not found:
+                    return self.error(404, "File not found: " + parts[3])
+                return self.answer(200, {"id": parts[3], "title": found[0].get("name"), "mimeType": found[0].get("mimeType"),
+                                         "alternateLink": "https://drive.google.com/file/d/%s/view" % parts[3]})
+        self.error(404, "Not found")
+
+    # GData Contacts: Atom entries; "default" is the signed-in user.
+    def contacts(self, user, parts):
+        atom = "http://www.w3.org/2005/Atom"
+        with LOCK:
+            if len(parts) == 3 and parts[0] in ("contacts", "groups") and parts[2] == "full" and parts[1] in ("default", user):
+                kind = parts[0]
+                entries = load([] if kind == "contacts" else [{"id": "6", "xml": '<entry xmlns="%s"><title>System Group: My Contacts</title></entry>' % atom}],
+                               "users", user, kind + ".json")
+                if self.command == "POST":
+                    entry = ET.fromstring(self.body())
+                    ident = ET.SubElement(entry, "{%s}id" % atom)
+                    ident.text = "http://www.google.com/m8/feeds/%s/%s/base/%s" % (kind, user, secrets.token_hex(8))
+                    entries.append({"id": ident.text, "xml": ET.tostring(entry, encoding="unicode")})
+                    save(entries, "users", user, kind + ".json")
+                    return self.answer(201, ET.tostring(entry), "application/atom+xml")
+                feed = ET.Element("{%s}feed" % atom)
+                for stored in entries:
+                    entry = ET.fromstring(stored["xml"])
+                    if entry.find("{%s}id" % atom) is None:
+                        ET.SubElement(entry, "{%s}id" % atom).text = "http://www.google.com/m8/feeds/%s/%s/base/%s" % (kind, user, stored["id"])
+                    feed.append(entry)
+                return self.answer(200, ET.tostring(feed), "application/atom+xml")
+            if len(parts) == 4 and parts[:3] == ["photos", "media", "default"] and self.command == "PUT":
+                if not any(c["id"].endswith("/" + parts[3]) for c in load([], "users", user, "contacts.json")):
+                    return self.error(404, "Contact not found")
+                with open(path("users", user, "photos", parts[3]), "wb") as f:
+                    f.write(self.body())
+                return self.answer(200, None, "application/atom+xml")
         self.error(404, "Not found")
 
 
