@@ -114,6 +114,22 @@ namespace Tests
             }
         }
 
+        /// <summary>The main window, created and shown as Program starts it.</summary>
+        public static MailMigrationWizard.MainForm MainWindow()
+        {
+            MailMigrationWizard.MainForm l_objForm = new MailMigrationWizard.MainForm("DEMO", "100");
+            l_objForm.Show();
+            Pump();
+            return l_objForm;
+        }
+
+        /// <summary>Closes the main window without its question.</summary>
+        public static void Close(MailMigrationWizard.MainForm p_objForm)
+        {
+            p_objForm.m_bIsCancel = true;
+            p_objForm.Close();
+        }
+
         /// <summary>A control or field of a form, as the user reaches it.</summary>
         public static T Field<T>(object p_objOwner, string p_strName)
         {

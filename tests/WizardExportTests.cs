@@ -17,8 +17,7 @@ namespace Tests
         // The main window with two PST files added and Next pressed.
         private static MainForm ExportStep(out ExportToGSuite p_objPanel)
         {
-            MainForm l_objForm = new MainForm("DEMO", "100");
-            l_objForm.Show();
+            MainForm l_objForm = Ui.MainWindow();
             ExchangeImprotExportCtrl l_objAddFiles = (ExchangeImprotExportCtrl)l_objForm.panel_Main.Controls[0];
             string l_strFolder = Path.Combine(StandIns.BinDir, "Temp");
             Directory.CreateDirectory(l_strFolder);
@@ -30,12 +29,6 @@ namespace Tests
             Ui.Pump();
             p_objPanel = l_objForm.m_objSecondStepUsrCntrl.m_objExportToGSuite;
             return l_objForm;
-        }
-
-        private static void Close(MainForm p_objForm)
-        {
-            p_objForm.m_bIsCancel = true;
-            p_objForm.Close();
         }
 
         [Fact]
@@ -52,7 +45,7 @@ namespace Tests
                 l_objForm.m_objSecondStepUsrCntrl.btnPrevious_Click(null, null);
                 Assert.Same(l_objAddFiles, Assert.Single(l_objForm.panel_Main.Controls.Cast<Control>()));
                 Assert.Equal(2, l_objAddFiles.m_dtSelectedFiles.Rows.Count);
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
         }
 
@@ -70,7 +63,7 @@ namespace Tests
                 l_objForm.m_objSecondStepUsrCntrl.BtnExport_Click(null, null);
                 Assert.Equal(new[] { "Please enter the G Suite account and its password.", "Please authenticate atleast one G Suite user to proceed further." }, Ui.Messages);
                 Assert.Null(Ui.Open<ExpReport>());
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
         }
 
@@ -113,7 +106,7 @@ namespace Tests
                 Assert.False(l_objOptions.IsExcludeSentItems);
                 Assert.Equal("25", l_objOptions.MaxMsgSize);
                 Assert.Equal(new[] { "Mapping saved successfully." }, Ui.Messages);
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
         }
 
@@ -144,7 +137,7 @@ namespace Tests
                 Assert.Equal(new[] { "Failed", "Failed" }, l_arrStatus);
                 Assert.Equal(new[] { "Demo version will export only 25 items per folder.", "Unable to export the below PST file(s)." }, Ui.Messages);
                 Assert.True(l_objForm.Enabled);
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
         }
     }

@@ -13,32 +13,18 @@ namespace Tests
     /// </summary>
     public class WizardStartTests
     {
-        private static MainForm Start()
-        {
-            MainForm l_objForm = new MainForm("DEMO", "100");
-            l_objForm.Show();
-            Ui.Pump();
-            return l_objForm;
-        }
-
-        private static void Close(MainForm p_objForm)
-        {
-            p_objForm.m_bIsCancel = true;
-            p_objForm.Close();
-        }
-
         [Fact]
         public void DemoStartShowsAddFilesStepAndFirstRunCheck()
         {
             Ui.SetSetting("IsFirstRun", "true");
             Ui.Start(() => Ui.Run(() =>
             {
-                MainForm l_objForm = Start();
+                MainForm l_objForm = Ui.MainWindow();
                 Assert.True(l_objForm.m_IsDemoVersion);
                 Assert.EndsWith(" - Demo Version", l_objForm.Text);
                 Assert.IsType<ExchangeImprotExportCtrl>(Assert.Single(l_objForm.panel_Main.Controls.Cast<Control>()));
                 Assert.Contains("Access to the file system: OK", Assert.Single(Ui.Messages));
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
             Assert.Equal("false", Ui.Setting("IsFirstRun"));
         }
@@ -50,18 +36,18 @@ namespace Tests
             Ui.SetSetting("RunMultipleInstances", "False");
             Ui.Start(() => Ui.Run(() =>
             {
-                MainForm l_objForm = Start();
+                MainForm l_objForm = Ui.MainWindow();
                 ToolStripMenuItem l_objItem = Ui.Field<ToolStripMenuItem>(l_objForm, "runMultipleInstancesToolStripMenuItem");
                 Assert.False(l_objItem.Checked);
                 l_objItem.PerformClick();
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
             Assert.Equal("True", Ui.Setting("RunMultipleInstances"));
             Ui.Start(() => Ui.Run(() =>
             {
-                MainForm l_objForm = Start();
+                MainForm l_objForm = Ui.MainWindow();
                 Assert.True(Ui.Field<ToolStripMenuItem>(l_objForm, "runMultipleInstancesToolStripMenuItem").Checked);
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
             Ui.SetSetting("RunMultipleInstances", "False");
         }
@@ -76,7 +62,7 @@ namespace Tests
                 string l_strAppDataTemp = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\CDTPL\Temp";
                 Directory.CreateDirectory(l_strEncrypted);
                 Directory.CreateDirectory(l_strAppDataTemp);
-                MainForm l_objForm = Start();
+                MainForm l_objForm = Ui.MainWindow();
                 ToolStripButton l_objExit = Ui.Field<ToolStripButton>(l_objForm, "ExitToolStripBtn");
                 Ui.Answer = "No";
                 l_objExit.PerformClick();
@@ -99,14 +85,14 @@ namespace Tests
             Ui.SetSetting("IsFirstRun", "false");
             Ui.Start(() => Ui.Run(() =>
             {
-                MainForm l_objForm = Start();
+                MainForm l_objForm = Ui.MainWindow();
                 Ui.Field<ToolStripMenuItem>(l_objForm, "AboutUSToolStripMenuItem").PerformClick();
                 Ui.Field<ToolStripMenuItem>(l_objForm, "CheckPreReqToolStripMenuItem").PerformClick();
                 Assert.Equal(2, Ui.Messages.Count);
                 Assert.Contains("Version 1.0", Ui.Messages[0]);
                 Assert.Contains(Ui.Setting("ProductUrl"), Ui.Messages[0]);
                 Assert.Contains("Access to the file system: OK", Ui.Messages[1]);
-                Close(l_objForm);
+                Ui.Close(l_objForm);
             }));
         }
     }
