@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void NextShowsExportStepWithARowPerFileAndPreviousComesBack()
+        public void NextShowsExportStepWithARowPerFileAndPreviousAndHomeComeBack()
         {
             Ui.SetSetting("IsFirstRun", "false");
             Ui.Start(() => Ui.Run(() =>
@@ -45,6 +45,11 @@ namespace Tests
                 l_objForm.m_objSecondStepUsrCntrl.btnPrevious_Click(null, null);
                 Assert.Same(l_objAddFiles, Assert.Single(l_objForm.panel_Main.Controls.Cast<Control>()));
                 Assert.Equal(2, l_objAddFiles.m_dtSelectedFiles.Rows.Count);
+                l_objAddFiles.btnNext.PerformClick();
+                Assert.True(l_objForm.HomeToolStripBtn.Enabled);
+                l_objForm.HomeToolStripBtn.PerformClick();
+                Assert.Same(l_objAddFiles, Assert.Single(l_objForm.panel_Main.Controls.Cast<Control>()));
+                Assert.False(l_objForm.HomeToolStripBtn.Enabled);
                 Ui.Close(l_objForm);
             }));
         }
