@@ -77,8 +77,8 @@ namespace MailMigrationWizard.UserControls.AddFileUserControls
 
         private void btnRemove_Click(object sender, EventArgs e)
         {
-            foreach (DataGridViewRow l_objRow in dgvFiles.SelectedRows)
-                m_dtSelectedFiles.Rows.RemoveAt(l_objRow.Index);
+            foreach (DataGridViewRow l_objRow in new ArrayList(dgvFiles.SelectedRows))
+                m_dtSelectedFiles.Rows.Remove(((DataRowView)l_objRow.DataBoundItem).Row);
         }
 
         /// <summary>
