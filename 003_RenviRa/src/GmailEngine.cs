@@ -1109,7 +1109,6 @@ namespace RenviRa
                     char[] paddingChars = new char[] { '=' };
                     ImdFile = new Byte[objFileName.Length];
                     objFileName.Close();
-                    string contents = System.IO.File.ReadAllText(p_EMLPath);
                     ImdFile = System.IO.File.ReadAllBytes(p_EMLPath);
 
                     ImdFileStr = System.Convert.ToBase64String(ImdFile).TrimEnd(paddingChars).Replace('+', '-').Replace('/', '_');
