@@ -20,9 +20,9 @@ namespace MailMigrationWizard.UserControls
         public CheckBox chkCalendar = new CheckBox { Text = "Calendars", Checked = true };
         public CheckBox chkContact = new CheckBox { Text = "Contacts", Checked = true };
         public CheckBox chkEmailDateFilter = new CheckBox { Text = "Mails from" };
-        public DateTimePicker dtpEmailFrom = new DateTimePicker(), dtpEmailTo = new DateTimePicker();
+        public DateTimePicker dtpEmailFrom = new DateTimePicker { Width = 250 }, dtpEmailTo = new DateTimePicker { Width = 250 };
         public CheckBox chkCalendarDateFilter = new CheckBox { Text = "Calendars from" };
-        public DateTimePicker dtpCalFrom = new DateTimePicker(), dtpCalTo = new DateTimePicker();
+        public DateTimePicker dtpCalFrom = new DateTimePicker { Width = 250 }, dtpCalTo = new DateTimePicker { Width = 250 };
         public CheckBox chkIncremental = new CheckBox { Text = "Incremental export", AutoSize = true };
         public CheckBox chkAdvanceSettings = new CheckBox { Text = "Advance Settings", AutoSize = true };
         public Button btnAdvanceSettings = new Button { Text = "Advance Settings...", AutoSize = true, Enabled = false };

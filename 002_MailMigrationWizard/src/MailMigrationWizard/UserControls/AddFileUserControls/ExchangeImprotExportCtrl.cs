@@ -39,6 +39,7 @@ namespace MailMigrationWizard.UserControls.AddFileUserControls
             dgvFiles.DataSource = m_dtSelectedFiles;
             dgvFiles.Dock = DockStyle.Fill;
             dgvFiles.AllowUserToAddRows = false;
+            dgvFiles.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             dgvFiles.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 
             FlowLayoutPanel l_objSearch = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
