@@ -46,11 +46,11 @@ namespace Tests
         [Fact]
         public void SignsInAsDomainUserThroughAdmin()
         {
-            int l_iAdmin = TokensIssuedTo("admin@migration.example"), l_iStaff = TokensIssuedTo("staff@migration.example");
+            // The admin's token may be one granted earlier in this run: the Directory lookup shows whose it is.
+            int l_iLogged = StandIns.GoogleData("requests.log").Length, l_iStaff = TokensIssuedTo("staff@migration.example");
             Assert.NotNull(StandIns.GSuiteWriter("staff@migration.example", "admin@migration.example"));
-            Assert.True(TokensIssuedTo("admin@migration.example") > l_iAdmin);
             Assert.True(TokensIssuedTo("staff@migration.example") > l_iStaff);
-            Assert.Contains("GET /admin/directory/v1/users/staff@migration.example", StandIns.GoogleData("requests.log"));
+            Assert.Contains("GET /admin/directory/v1/users/staff@migration.example by admin@migration.example", StandIns.GoogleData("requests.log").Substring(l_iLogged));
         }
 
         [Fact]

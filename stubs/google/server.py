@@ -50,9 +50,10 @@ def b64url_decode(text):
 class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
 
+    # Each request with the user whose token it carries.
     def log_message(self, fmt, *args):
         with open(path("requests.log"), "a") as f:
-            f.write("%s %s\n" % (self.command, urllib.parse.unquote(self.path)))
+            f.write("%s %s by %s\n" % (self.command, urllib.parse.unquote(self.path), self.user() if hasattr(self, "headers") else None))
 
     def answer(self, status, body=None, content_type="application/json", headers=()):
         data = b"" if body is None else (body if isinstance(body, bytes) else json.dumps(body).encode())
