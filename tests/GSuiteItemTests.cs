@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using RenviRa;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
 using Xunit;
@@ -10,23 +11,23 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Calendar events, contacts, distribution lists and Drive uploads of the G Suite writer, loaded through
-    /// WriterManager, against the Google stand-in.
+    /// Calendar events, contacts and distribution lists of the G Suite writer, loaded through WriterManager, and
+    /// Drive uploads through its GmailEngine, against the Google stand-in.
     /// </summary>
     public class GSuiteItemTests
     {
         private const string User = "migration@gmail.com";
         private readonly string m_strRun = Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        private static string Stored(string p_strFile)
+        private static string Stored(string p_strFile, string p_strUser = User)
         {
-            return StandIns.GoogleData("users", User, p_strFile);
+            return StandIns.GoogleData("users", p_strUser, p_strFile);
         }
 
         // The stored JSON object (one line per member) whose text contains the marker.
-        private static string Entry(string p_strFile, string p_strMarker)
+        private static string Entry(string p_strFile, string p_strMarker, string p_strUser = User)
         {
-            string l_strAll = Stored(p_strFile);
+            string l_strAll = Stored(p_strFile, p_strUser);
             int l_iAt = l_strAll.IndexOf(p_strMarker, StringComparison.Ordinal);
             Assert.True(l_iAt >= 0, p_strMarker + " not stored in " + p_strFile);
             int l_iStart = l_strAll.LastIndexOf("\n {", l_iAt, StringComparison.Ordinal);
@@ -123,31 +124,37 @@ namespace Tests
             Assert.Equal("\u0001\u0002\u0003", StandIns.GoogleData("users", User, "photos", l_strId));
         }
 
-        [Fact]
-        public void DistributionListBecomesGroupWithItsMembers()
+        // Signed in as the user, and as a domain's user through its admin and the service account.
+        [Theory]
+        [InlineData(User, null)]
+        [InlineData("staff@migration.example", "admin@migration.example")]
+        public void DistributionListBecomesGroupWithItsMembers(string p_strUser, string p_strAdmin)
         {
-            IWriter l_objWriter = StandIns.GSuiteWriter(User);
+            IWriter l_objWriter = StandIns.GSuiteWriter(p_strUser, p_strAdmin);
             DistListItem l_objList = new DistListItem { Subject = "Team " + m_strRun };
             l_objList.Members.Add(new DistListEntry { Name = "Bea " + m_strRun, EmailID = "bea@example.com;bea.home@example.com" });
             l_objList.Members.Add(new DistListEntry { Name = "Cai " + m_strRun, EmailID = "cai@example.com" });
+            l_objList.Members.Add(new DistListEntry { Name = "Dov " + m_strRun, EmailID = "dov@example.com" });
             Assert.True(Add(l_objWriter, l_objList));
-            string l_strGroup = Regex.Match(Entry("groups.json", "Team " + m_strRun), "\"id\": \"([^\"]+)\"").Groups[1].Value;
-            Assert.Contains(l_strGroup, Entry("contacts.json", "Bea " + m_strRun));
-            Assert.Contains("bea.home@example.com", Entry("contacts.json", "Bea " + m_strRun));
-            Assert.Contains(l_strGroup, Entry("contacts.json", "Cai " + m_strRun));
+            string l_strGroup = Regex.Match(Entry("groups.json", "Team " + m_strRun, p_strUser), "\"id\": \"([^\"]+)\"").Groups[1].Value;
+            Assert.Contains(l_strGroup, Entry("contacts.json", "Bea " + m_strRun, p_strUser));
+            Assert.Contains("bea.home@example.com", Entry("contacts.json", "Bea " + m_strRun, p_strUser));
+            Assert.Contains(l_strGroup, Entry("contacts.json", "Cai " + m_strRun, p_strUser));
+            Assert.Contains(l_strGroup, Entry("contacts.json", "Dov " + m_strRun, p_strUser));
         }
 
         [Fact]
         public void FileAndFolderAreUploadedToDrive()
         {
-            object l_objWriter = StandIns.GSuiteWriter(User);
+            GmailEngine l_objEngine = new GmailEngine();
+            Assert.True(l_objEngine.validateUser(StandIns.GSuiteParams(User)));
             string l_strFolder = Path.Combine(StandIns.BinDir, "Temp", "Upload " + m_strRun);
             Directory.CreateDirectory(l_strFolder);
             File.WriteAllText(Path.Combine(l_strFolder, "a.txt"), "first");
             File.WriteAllText(Path.Combine(l_strFolder, "b.txt"), "second");
-            string l_strFileId = (string)l_objWriter.GetType().GetMethod("saveFileToDrive").Invoke(l_objWriter, new object[] { Path.Combine(l_strFolder, "a.txt"), null });
+            string l_strFileId = l_objEngine.saveFileToDrive(Path.Combine(l_strFolder, "a.txt"), null);
             Assert.Equal("first", StandIns.GoogleData("users", User, "drive", l_strFileId));
-            Assert.True((bool)l_objWriter.GetType().GetMethod("saveFolderToDrive").Invoke(l_objWriter, new object[] { l_strFolder }));
+            Assert.True(l_objEngine.saveFolderToDrive(l_strFolder));
             string l_strFolderId = Regex.Match(Entry("drive.json", "\"Upload " + m_strRun + "\""), "\"id\": \"([0-9a-f]+)\"").Groups[1].Value;
             Assert.Contains("application/vnd.google-apps.folder", Entry("drive.json", "\"Upload " + m_strRun + "\""));
             string[] l_arrChildren = Regex.Matches(Stored("drive.json"), "\"parents\": \\[\\s*\"" + l_strFolderId + "\"\\s*\\],\\s*\"id\": \"([0-9a-f]+)\"")

@@ -46,13 +46,18 @@ namespace Tests
         /// <summary>The G Suite writer, signed in as the user, or as the user of a domain through its admin.</summary>
         public static IWriter GSuiteWriter(string p_strUserId, string p_strAdminId = null)
         {
+            return (IWriter)new TORTEZA.WriterManager.WriterManager().GetWriter(BinDir + "\\RenviRa.dll", "RenviRa.GappsFactory", new object[] { GSuiteParams(p_strUserId, p_strAdminId) });
+        }
+
+        /// <summary>The sign-in the wizard hands the G Suite writer, with the token the set-up granted.</summary>
+        public static CreateMailboxWriterParams GSuiteParams(string p_strUserId, string p_strAdminId = null)
+        {
             Start();
-            CreateMailboxWriterParams l_objParams = new CreateMailboxWriterParams
+            return new CreateMailboxWriterParams
             {
                 userInfo = new GenericUserInfo(), tempPath = BinDir + "\\Temp", UserId = p_strUserId, AdminId = p_strAdminId,
                 tokenPath = BinDir + "//Token"
             };
-            return (IWriter)new TORTEZA.WriterManager.WriterManager().GetWriter(BinDir + "\\RenviRa.dll", "RenviRa.GappsFactory", new object[] { l_objParams });
         }
 
         /// <summary>What the Google stand-in stored: a file of its data folder.</summary>

@@ -796,8 +796,8 @@ namespace RenviRa
 
                 parameters = new OAuth2Parameters()
                 {
-                    AccessToken = ((UserCredential)m_credential).Token.AccessToken,
-                    RefreshToken = ((UserCredential)m_credential).Token.RefreshToken
+                    AccessToken = isDomain ? ((ServiceAccountCredential)m_credential).Token.AccessToken : ((UserCredential)m_credential).Token.AccessToken,
+                    RefreshToken = isDomain ? ((ServiceAccountCredential)m_credential).Token.RefreshToken : ((UserCredential)m_credential).Token.RefreshToken
                 };
                 RequestSettings rs = new RequestSettings("PrinoVex Google Writer", parameters);
                 ContactsRequest contactRequest = new ContactsRequest(rs);

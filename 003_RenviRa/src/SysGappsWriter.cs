@@ -17,10 +17,6 @@ namespace RenviRa
         public event ExportFailure OnExportFailure;
         public event ExportDriveFull OnExportDriveFull;
 
-        public SysGappsWriter()
-        {
-        }
-
         public SysGappsWriter(CreateMailboxWriterParams p_objCreateParam)
         {
             m_objGmailEngine = new GmailEngine(p_objCreateParam.tempPath);
@@ -40,19 +36,6 @@ namespace RenviRa
         public bool AddItem(Folder p_objFolder, CreateParams p_objParams)
         {
             return m_objGmailEngine.addItem(p_objFolder, p_objParams);
-        }
-
-        /// <summary>Uploads the file to the user's Drive, into the Drive folder if one is given.</summary>
-        /// <returns>The Drive file's id.</returns>
-        public string saveFileToDrive(string p_strFilePath, string p_strFolderId)
-        {
-            return m_objGmailEngine.saveFileToDrive(p_strFilePath, p_strFolderId);
-        }
-
-        /// <summary>Creates a Drive folder of the folder's name and uploads the folder's files into it.</summary>
-        public bool saveFolderToDrive(string p_strFolderPath)
-        {
-            return m_objGmailEngine.saveFolderToDrive(p_strFolderPath);
         }
 
         /// <summary>
