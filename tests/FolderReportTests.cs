@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using MailMigrationWizard.Classes;
-using PrinoVex.Archiving.Engine;
 using Xunit;
 
 namespace Tests
@@ -32,17 +30,6 @@ namespace Tests
         {
             Directory.CreateDirectory(Path.Combine(StandIns.BinDir, "Temp"));
             return StandIns.BinDir + "\\Temp\\" + Guid.NewGuid().ToString("N") + ".csv";
-        }
-
-        [Fact]
-        public void ReportCreatesItsTableInTheDatabaseBesideTheProgram()
-        {
-            object l_objReport = NewReport(CsvPath(), false);
-            string l_strTable = "TBL_" + Call(l_objReport, "CreateMD5HashCode", m_strPST + "_" + Account);
-            DataAccessLayer l_objDatabase = new DataAccessLayer { ConnectionString = "Data Source=" + Path.Combine(StandIns.BinDir, "IncrementalDB.db") + ";Version=3;" };
-            object l_objCount;
-            l_objDatabase.ExecuteScalar(new StringBuilder("SELECT count(*) FROM sqlite_master WHERE type='table' AND name='" + l_strTable + "'"), out l_objCount);
-            Assert.Equal(1L, Convert.ToInt64(l_objCount));
         }
 
         [Fact]

@@ -30,11 +30,6 @@ namespace Tests
                         .Cast<Match>().ToDictionary(m => m.Groups[2].Value, m => m.Groups[1].Value);
         }
 
-        private static Folder MailFolder(string p_strPath)
-        {
-            return new Folder { m_folderPath = p_strPath, m_FolderType = FolderType.FOLDER_TYPE_IPF_NOTE };
-        }
-
         [Fact]
         public void SignsInAsUser()
         {
@@ -58,8 +53,8 @@ namespace Tests
         {
             string l_strTop = "Projects " + Guid.NewGuid().ToString("N").Substring(0, 6);
             IWriter l_objWriter = StandIns.GSuiteWriter(User);
-            Assert.True(l_objWriter.AddFolder(MailFolder(l_strTop + "\\2024\\Q1")));
-            Assert.True(l_objWriter.AddFolder(MailFolder(l_strTop + "\\2024\\Q2")));
+            Assert.True(l_objWriter.AddFolder(StandIns.MailFolder(l_strTop + "\\2024\\Q1")));
+            Assert.True(l_objWriter.AddFolder(StandIns.MailFolder(l_strTop + "\\2024\\Q2")));
             Assert.Equal(new[] { l_strTop, l_strTop + "/2024", l_strTop + "/2024/Q1", l_strTop + "/2024/Q2" },
                          Labels(User).Keys.Where(k => k.StartsWith(l_strTop)).ToArray());
         }
@@ -74,24 +69,24 @@ namespace Tests
 
             Mail l_objMail = new Mail { Subject = "Grüße aus Köln – 東京", SenderName = "Jürgen", SenderEmailAddress = "juergen@example.com",
                                         To = User, Body = "Schöne Grüße, 東京", SentOn = new DateTime(2024, 5, 6, 7, 8, 9), m_strFolderPath = l_strFolder };
-            Assert.True(l_objWriter.AddItem(MailFolder(l_strFolder), new CreateParams { objGenericMsgItem = l_objMail }));
+            Assert.True(l_objWriter.AddItem(StandIns.MailFolder(l_strFolder), new CreateParams { objGenericMsgItem = l_objMail }));
 
             string l_strEml = Path.Combine(StandIns.BinDir, "Temp", Guid.NewGuid() + ".eml");
             Directory.CreateDirectory(Path.GetDirectoryName(l_strEml));
             File.WriteAllText(l_strEml, "From: Zoë <zoe@example.com>\r\nTo: " + User + "\r\nSubject: Crème brûlée\r\nDate: Mon, 6 May 2024 07:08:09 +0000\r\n"
                               + "MIME-Version: 1.0\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Transfer-Encoding: 8bit\r\n\r\nÀ bientôt – 東京\r\n", new UTF8Encoding(false));
             Mail l_objEmlMail = new Mail { Subject = "Crème brûlée", m_strEMLFilePath = l_strEml, m_strFolderPath = l_strFolder };
-            Assert.True(l_objWriter.AddItem(MailFolder(l_strFolder), new CreateParams { objGenericMsgItem = l_objEmlMail }));
+            Assert.True(l_objWriter.AddItem(StandIns.MailFolder(l_strFolder), new CreateParams { objGenericMsgItem = l_objEmlMail }));
 
             Assert.Equal(new[] { "Grüße aus Köln – 東京", "Crème brûlée" }, l_lstExported);
             string l_strLabel = Labels(User)[l_strFolder.Replace('\\', '/')];
             string[] l_arrIds = Regex.Matches(StandIns.GoogleData("users", User, "messages.json"), "\"id\": \"([0-9a-f]+)\",\\s*\"labelIds\": \\[\\s*\"" + l_strLabel + "\"")
                                      .Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
             Assert.Equal(2, l_arrIds.Length);
-            MimeMessage l_objFields = MimeMessage.Load("/var/lib/mailmigration-stubs/google/users/" + User + "/messages/" + l_arrIds[0] + ".eml");
+            MimeMessage l_objFields = MimeMessage.Load(Path.Combine(StandIns.GoogleDataDir, "users", User, "messages", l_arrIds[0] + ".eml"));
             Assert.Equal("Grüße aus Köln – 東京", l_objFields.Subject);
             Assert.Equal("Schöne Grüße, 東京", l_objFields.TextBody.Trim());
-            MimeMessage l_objFromEml = MimeMessage.Load("/var/lib/mailmigration-stubs/google/users/" + User + "/messages/" + l_arrIds[1] + ".eml");
+            MimeMessage l_objFromEml = MimeMessage.Load(Path.Combine(StandIns.GoogleDataDir, "users", User, "messages", l_arrIds[1] + ".eml"));
             Assert.Equal("Crème brûlée", l_objFromEml.Subject);
             Assert.Equal("À bientôt – 東京", l_objFromEml.TextBody.Trim());
         }

@@ -15,11 +15,6 @@ namespace Tests
     /// </summary>
     public class ImapWriterTests
     {
-        private static Folder NewFolder(string p_strPath)
-        {
-            return new Folder { m_folderPath = p_strPath, m_FolderType = FolderType.FOLDER_TYPE_IPF_NOTE, m_objFolderID = new FolderID { m_strFolderID = p_strPath } };
-        }
-
         private static Mail NewMail(string p_strSubject, bool p_bUnRead)
         {
             return new Mail { Subject = p_strSubject, SenderName = "Ann", SenderEmailAddress = "ann@example.com", To = "bob@example.com; carol@example.com",
@@ -45,13 +40,14 @@ namespace Tests
         [Fact]
         public void FolderPathBecomesNestedMailboxes()
         {
+            string l_strProjects = "Projects " + Guid.NewGuid().ToString("N").Substring(0, 8);
             IWriter l_objWriter = StandIns.ImapWriter(StandIns.Password);
-            Assert.True(l_objWriter.AddFolder(NewFolder("Inbox\\Projects\\2024")));
+            Assert.True(l_objWriter.AddFolder(StandIns.MailFolder("Inbox\\" + l_strProjects + "\\2024")));
             l_objWriter.Release();
             using (var l_objClient = StandIns.Imap())
             {
-                IMailFolder l_objYear = l_objClient.GetFolder("INBOX/Projects/2024");
-                Assert.Equal("INBOX/Projects", l_objYear.ParentFolder.FullName);
+                IMailFolder l_objYear = l_objClient.GetFolder("INBOX/" + l_strProjects + "/2024");
+                Assert.Equal("INBOX/" + l_strProjects, l_objYear.ParentFolder.FullName);
             }
         }
 
@@ -62,7 +58,7 @@ namespace Tests
             IWriter l_objWriter = StandIns.ImapWriter(StandIns.Password);
             var l_lstExported = new System.Collections.Generic.List<string>();
             l_objWriter.OnExportSuccess += p_objInfo => l_lstExported.Add(p_objInfo.Subject);
-            Folder l_objFolder = NewFolder(l_strMailbox);
+            Folder l_objFolder = StandIns.MailFolder(l_strMailbox);
             l_objWriter.AddFolder(l_objFolder);
 
             Assert.True(l_objWriter.AddItem(l_objFolder, new CreateParams { objGenericMsgItem = NewMail("By its fields", true) }));
@@ -96,7 +92,7 @@ namespace Tests
             Assert.NotNull(l_objWriter);
             var l_objExported = new ManualResetEvent(false);
             l_objWriter.OnExportSuccess += p_objInfo => l_objExported.Set();
-            Folder l_objFolder = NewFolder(l_strMailbox);
+            Folder l_objFolder = StandIns.MailFolder(l_strMailbox);
             l_objWriter.AddFolder(l_objFolder);
             l_objWriter.AddItem(l_objFolder, new CreateParams { objGenericMsgItem = NewMail("Over raw commands", false) });
             Assert.True(l_objExported.WaitOne(30000));

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using MailKit.Net.Imap;
+using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
 using TORTEZA.Writer.SysWriterCommon;
 using Xunit;
@@ -18,6 +19,8 @@ namespace Tests
         public const string Account = "migration@gmail.com";
         public const string Password = "Migrate-2024";
         public static readonly string BinDir = Path.GetDirectoryName(typeof(StandIns).Assembly.Location);
+        /// <summary>Where the Google stand-in stores what it receives.</summary>
+        public const string GoogleDataDir = "/var/lib/mailmigration-stubs/google";
         private static bool s_bStarted;
 
         public static void Start()
@@ -63,8 +66,14 @@ namespace Tests
         /// <summary>What the Google stand-in stored: a file of its data folder.</summary>
         public static string GoogleData(params string[] p_arrPath)
         {
-            string l_strPath = Path.Combine("/var/lib/mailmigration-stubs/google", Path.Combine(p_arrPath));
+            string l_strPath = Path.Combine(GoogleDataDir, Path.Combine(p_arrPath));
             return File.Exists(l_strPath) ? File.ReadAllText(l_strPath) : "";
+        }
+
+        /// <summary>A mail folder as the wizard hands it to a writer.</summary>
+        public static Folder MailFolder(string p_strPath)
+        {
+            return new Folder { m_folderPath = p_strPath, m_FolderType = FolderType.FOLDER_TYPE_IPF_NOTE, m_objFolderID = new FolderID { m_strFolderID = p_strPath } };
         }
 
         /// <summary>A client of the IMAP stand-in, to look at what the writer left there.</summary>

@@ -12,11 +12,6 @@ namespace Chilkat
     {
         private MimeMessage m_objMessage = new MimeMessage();
 
-        internal MimeMessage Message
-        {
-            get { return m_objMessage; }
-        }
-
         public string Subject
         {
             get { return m_objMessage.Subject; }

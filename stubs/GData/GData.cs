@@ -50,7 +50,6 @@ namespace Google.GData.Client
 
     public interface IExtensionElementFactory
     {
-        XElement ToXml();
     }
 }
 
@@ -145,16 +144,8 @@ namespace Google.GData.Contacts
 
     public class Gender : IExtensionElementFactory
     {
-        private readonly string m_strValue;
-
         public Gender(string p_strValue)
         {
-            m_strValue = p_strValue;
-        }
-
-        public XElement ToXml()
-        {
-            return new XElement(Atom.ContactNs + "gender", new XAttribute("value", m_strValue));
         }
     }
 
@@ -183,12 +174,10 @@ namespace Google.GData.Contacts
         public AtomContent Content { get; set; }
         /// <summary>The entry's xml:lang.</summary>
         public string Language { get; set; }
-        internal readonly List<IExtensionElementFactory> m_lstExtensions = new List<IExtensionElementFactory>();
 
         /// <summary>Registers an extension's parser; the extension is not added to the entry.</summary>
         public void AddExtension(IExtensionElementFactory p_objFactory)
         {
-            m_lstExtensions.Add(p_objFactory);
         }
     }
 

@@ -119,7 +119,6 @@ namespace Google.Apis.Gmail.v1
 
                 public enum InternalDateSourceEnum
                 {
-                    [StringValue("receivedTime")] ReceivedTime,
                     [StringValue("dateHeader")] DateHeader
                 }
             }

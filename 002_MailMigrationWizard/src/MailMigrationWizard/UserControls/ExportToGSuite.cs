@@ -28,11 +28,9 @@ namespace MailMigrationWizard.UserControls
         public Button btnAdvanceSettings = new Button { Text = "Advance Settings...", AutoSize = true, Enabled = false };
         public AdvanceSettings m_objAdvanceSettings = new AdvanceSettings();
         private static readonly Bitmap s_objReady = ReadyMark();
-        private MainForm m_objMainForm;
 
         public ExportToGSuite(DataTable p_dtSelectedFiles, MainForm p_objMainForm)
         {
-            m_objMainForm = p_objMainForm;
             MailBoxGridView.Dock = DockStyle.Fill;
             MailBoxGridView.AllowUserToAddRows = false;
             MailBoxGridView.Columns.Add(new DataGridViewTextBoxColumn { Name = "FilePath", HeaderText = "PST File", ReadOnly = true, Width = 260 });
