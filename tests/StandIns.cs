@@ -25,6 +25,8 @@ namespace Tests
 
         public static void Start()
         {
+            // The writers' tempPath, as the wizard makes it; on each call, since the wizard's Exit deletes it.
+            Directory.CreateDirectory(Path.Combine(BinDir, "Temp"));
             if (s_bStarted)
                 return;
             Process l_objSetup = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(BinDir, "..", "stubs", "setup.sh") + "\"") { UseShellExecute = false, RedirectStandardError = true });
@@ -42,7 +44,6 @@ namespace Tests
                 userInfo = new GenericUserInfo(), tempPath = BinDir + "\\Temp", UserAdmin = new Credentials(Account, p_strPassword),
                 IMAPServerName = "imap.gmail.com", PortNumber = 993, IsImapCommands = p_bImapCommands
             };
-            Directory.CreateDirectory(Path.Combine(BinDir, "Temp"));
             return (IWriter)new TORTEZA.WriterManager.WriterManager().GetWriter(BinDir + "\\IMAPWriter.dll", "IMAPWriter.IMAPWriterFactory", new object[] { l_objParams });
         }
 
