@@ -21,7 +21,7 @@ namespace MailMigrationWizard.UserControls
         public CheckBox chkContact = new CheckBox { Text = "Contacts", Checked = true };
         public CheckBox chkEmailDateFilter = new CheckBox { Text = "Mails from" };
         public DateTimePicker dtpEmailFrom = new DateTimePicker { Width = 250 }, dtpEmailTo = new DateTimePicker { Width = 250 };
-        public CheckBox chkCalendarDateFilter = new CheckBox { Text = "Calendars from" };
+        public CheckBox chkCalendarDateFilter = new CheckBox { Text = "Calendars from", AutoSize = true };
         public DateTimePicker dtpCalFrom = new DateTimePicker { Width = 250 }, dtpCalTo = new DateTimePicker { Width = 250 };
         public CheckBox chkIncremental = new CheckBox { Text = "Incremental export", AutoSize = true };
         public CheckBox chkAdvanceSettings = new CheckBox { Text = "Advance Settings", AutoSize = true };
