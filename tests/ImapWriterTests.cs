@@ -34,7 +34,11 @@ namespace Tests
         [Fact]
         public void WrongPasswordGivesNoWriter()
         {
+            string l_strLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExceptionLog.txt");
+            int l_iLogged = File.Exists(l_strLog) ? File.ReadAllText(l_strLog).Length : 0;
             Assert.Null(StandIns.ImapWriter("not-the-password"));
+            // The factory logs why it gives none.
+            Assert.Contains("IMAPWriterFactory.CreateInstance", File.ReadAllText(l_strLog).Substring(l_iLogged));
         }
 
         [Fact]
@@ -87,25 +91,29 @@ namespace Tests
         [Fact]
         public void RawCommandsCreateFolderAndUploadMail()
         {
-            string l_strMailbox = "Inbox\\Raw-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // A space in the name: the mailbox goes quoted.
+            string l_strMailbox = "Inbox\\Raw " + Guid.NewGuid().ToString("N").Substring(0, 8);
             IWriter l_objWriter = StandIns.ImapWriter(StandIns.Password, true);
             Assert.NotNull(l_objWriter);
-            var l_objExported = new ManualResetEvent(false);
-            l_objWriter.OnExportSuccess += p_objInfo => l_objExported.Set();
+            var l_lstExported = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var l_lstFailed = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            l_objWriter.OnExportSuccess += p_objInfo => l_lstExported.Enqueue(p_objInfo.Subject);
+            l_objWriter.OnExportFailure += p_objInfo => l_lstFailed.Enqueue(p_objInfo.Subject);
             Folder l_objFolder = StandIns.MailFolder(l_strMailbox);
             l_objWriter.AddFolder(l_objFolder);
             l_objWriter.AddItem(l_objFolder, new CreateParams { objGenericMsgItem = NewMail("Over raw commands", false) });
-            Assert.True(l_objExported.WaitOne(30000));
-            l_objWriter.Release();
-
-            string l_strServerName = l_strMailbox.Replace('\\', '/').Replace("Inbox", "INBOX");
-            IMessageSummary[] l_arrMessages = null;
-            for (int i = 0; i < 50 && (l_arrMessages == null || l_arrMessages.Length == 0); i++)
-            {
+            l_objWriter.AddItem(l_objFolder, new CreateParams { objGenericMsgItem = NewMail("Unread over raw commands", true) });
+            // A folder that was never created: the server refuses the mail, and the writer says so.
+            l_objWriter.AddItem(StandIns.MailFolder(l_strMailbox + "-missing"), new CreateParams { objGenericMsgItem = NewMail("Refused", false) });
+            for (int i = 0; i < 300 && l_lstExported.Count + l_lstFailed.Count < 3; i++)
                 Thread.Sleep(100);
-                l_arrMessages = Messages(l_strServerName);
-            }
-            Assert.Equal("Over raw commands", l_arrMessages.Single().Envelope.Subject);
+            l_objWriter.Release();
+            Assert.Equal(new[] { "Over raw commands", "Unread over raw commands" }, l_lstExported.OrderBy(s => s).ToArray());
+            Assert.Equal(new[] { "Refused" }, l_lstFailed.ToArray());
+
+            IMessageSummary[] l_arrMessages = Messages(l_strMailbox.Replace('\\', '/').Replace("Inbox", "INBOX"));
+            Assert.True(l_arrMessages.Single(m => m.Envelope.Subject == "Over raw commands").Flags.Value.HasFlag(MessageFlags.Seen));
+            Assert.False(l_arrMessages.Single(m => m.Envelope.Subject == "Unread over raw commands").Flags.Value.HasFlag(MessageFlags.Seen));
         }
     }
 }

@@ -283,8 +283,8 @@ namespace IMAPWriter
 
 
         /// <summary>
-        /// Opens a new Chilkat.Imap on the current m_IMAPServerName, replacing any previous
-        /// session. p_Status reports whether login succeeded. A failed TCP or SSL connect throws
+        /// Opens a new Chilkat.Imap on the current m_IMAPServerName, logging out of any previous
+        /// session first. p_Status reports whether login succeeded. A failed TCP or SSL connect throws
         /// instead of returning false, so callers can tell a failed connection from rejected
         /// credentials.
         /// </summary>
@@ -292,6 +292,8 @@ namespace IMAPWriter
         private void ValidateUserusingChilkat(ref bool p_Status)
         {
             p_Status = false;
+            if (m_ObjIMAPClient != null)
+                m_ObjIMAPClient.Logout();
             m_ObjIMAPClient = new Chilkat.Imap();
             m_ObjIMAPClient.ClearSessionLog();
             m_ObjIMAPClient.Ssl = true;
@@ -340,7 +342,7 @@ namespace IMAPWriter
             try
             {
                 ReceiveResponseParams objRequestResponseParam = new ReceiveResponseParams();
-                objRequestResponseParam.command = CloudMessage.START_TCP_COMMAND + CloudMessage.CREATE_MAILBOX + "\"" + p_Path + "\"" + CloudMessage.END_TCP_COMMAND;
+                objRequestResponseParam.command = CloudMessage.START_TCP_COMMAND + CloudMessage.CREATE_MAILBOX + "\"" + p_Path.Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "") + "\"" + CloudMessage.END_TCP_COMMAND;
                 objRequestResponseParam.ssl = m_SslStream;
                 objRequestResponseParam.bAppendDataTofile = false;
                 strResponse = WriteToStream(ref m_TCPClient, objRequestResponseParam);
@@ -727,19 +729,19 @@ namespace IMAPWriter
             try
             {
                 CreateTCPForEmails(ref objTcpClient);
-                if (!objTcpClient.Connected)
+                if (objTcpClient == null || !objTcpClient.Connected)
                 {
                     // Retry 3 times to connect if server is busy
                     for (int i = 0; i < 3; i++)
                     {
                         CreateTCPForEmails(ref objTcpClient);
-                        if (objTcpClient.Connected)
+                        if (objTcpClient != null && objTcpClient.Connected)
                         {
                             break;
                         }
                     }
                 }
-                if (!objTcpClient.Connected)
+                if (objTcpClient == null || !objTcpClient.Connected)
                 {
                     m_objLogFile.LogError("IMAPWriter", strFunctionName, "========================UNABLE TO CONNECT TO IMAP SERVER=====================");
                 }
@@ -782,13 +784,13 @@ namespace IMAPWriter
                             objRequestResponseParam.bAppendDataTofile = false;
                             objRequestResponseParam.ObjChilkatEmail = objEmlStream;
 
-                            // The flag is chosen from Mail.UnRead. "\UnSeen" is not a standard
-                            // system flag, so whether the server treats it as unread depends on
-                            // the server.
+                            // The flag is chosen from Mail.UnRead: an unread mail is appended
+                            // without \Seen. The mailbox goes as a quoted string.
+                            string strMailbox = "\"" + strDestipath.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "") + "\"";
                             if(((Mail)objGenericMsgItem).UnRead)
-                                objRequestResponseParam.command = CloudMessage.START_TCP_COMMAND + CloudMessage.APPEND + strDestipath + " (\\UnSeen) {" + eMLMailLength   + "}" + CloudMessage.END_TCP_COMMAND;
+                                objRequestResponseParam.command = CloudMessage.START_TCP_COMMAND + CloudMessage.APPEND + strMailbox + " () {" + eMLMailLength   + "}" + CloudMessage.END_TCP_COMMAND;
                             else
-                                objRequestResponseParam.command = CloudMessage.START_TCP_COMMAND + CloudMessage.APPEND + strDestipath + " (\\Seen) {" + eMLMailLength + "}" + CloudMessage.END_TCP_COMMAND;
+                                objRequestResponseParam.command = CloudMessage.START_TCP_COMMAND + CloudMessage.APPEND + strMailbox + " (\\Seen) {" + eMLMailLength + "}" + CloudMessage.END_TCP_COMMAND;
 
                             objRequestResponseParam.TmpEmlPath = tmpEMLPath;
                             objRequestResponseParam.DestinationFolderPath = strDestipath;
@@ -977,6 +979,7 @@ namespace IMAPWriter
             p_ReadMore = false;
 
             StringBuilder objReplyString = new StringBuilder();
+            ItemInfo objExportItemInfo = null;
             try
             {
                 // Roughly a 1 MB buffer per read. A reply can still come in several chunks, and
@@ -1030,7 +1033,7 @@ namespace IMAPWriter
                                 p_param.ssl.Write(messsage, 0, messsage.Length);
                                 p_param.ssl.Flush();
 
-                                ItemInfo objExportItemInfo = new ItemInfo();
+                                objExportItemInfo = new ItemInfo();
                                 objExportItemInfo.Type = ItemType.EMAIL;
 
                                 if (CloudServer == Constants.CloudPlatform.Google)
@@ -1040,11 +1043,9 @@ namespace IMAPWriter
                                 objExportItemInfo.FolderPath = p_param.DestinationFolderPath;
                                 objExportItemInfo.Subject = ((Email)(p_param.ObjChilkatEmail)).Subject;
 
-                                // Success is raised once the literal has been written, before the
-                                // server's tagged OK has been read.
-                                RaiseOnExportSuccess(objExportItemInfo);
-                                objExportItemInfo = null;
-                                break;
+                                // Success is raised when the server's tagged OK is read below, and
+                                // failure on any other end of this read.
+                                continue;
                             }
                         }
                         // Tests each chunk on its own. An OK anywhere in the chunk ends the loop,
@@ -1075,6 +1076,9 @@ namespace IMAPWriter
                         }
                         else
                         {
+                            if (objExportItemInfo != null)
+                                RaiseOnExportSuccess(objExportItemInfo);
+                            objExportItemInfo = null;
                             break;
                         }
                     }
@@ -1137,6 +1141,8 @@ namespace IMAPWriter
             }
             finally
             {
+                if (objExportItemInfo != null)
+                    RaiseOnExportFailure(objExportItemInfo);
                 objReplyString = null;
                 ExceptionfindHubMsg = null;
                 replyString = null;
@@ -1708,6 +1714,10 @@ namespace IMAPWriter
         {
             try
             {
+                if (m_SslStream != null)
+                    m_SslStream.Close();
+                if (m_TCPClient != null)
+                    m_TCPClient.Close();
             }
             catch (Exception)
             { }

@@ -64,11 +64,11 @@ namespace IMAPWriter
                     if (!blnSuccess)
                         objIMAPWriter = null;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    
+                    m_objLogFile.LogError("IMAPWriterFactory", "CreateInstance", ex);
                 }
-                // Null when checking or construction failed, and the reason is not logged.
+                // Null when checking or construction failed, and the reason is logged.
                 return objIMAPWriter;
             }
         #endregion
