@@ -32,6 +32,8 @@ namespace Tests
                 { r.DailyRecurrence.Occurrence = 10; r.DailyRecurrence.EndAfter = true; r.DailyRecurrence.EveryWeekDay = true; })));
             Assert.Equal("RRULE:FREQ=DAILY;INTERVAL=1;BYDAY=MO,TU,WE,TH,FR;", l_Builder.CreateDailyRecurrence(Appointment(r =>
                 r.DailyRecurrence.EveryWeekDay = true)));
+            Assert.Equal("RRULE:FREQ=DAILY;INTERVAL=1;BYDAY=MO,TU,WE,TH,FR;UNTIL=20250303T090500Z;", l_Builder.CreateDailyRecurrence(Appointment(r =>
+                { r.DailyRecurrence.EndBy = true; r.DailyRecurrence.EveryWeekDay = true; })));
             Assert.Null(l_Builder.CreateDailyRecurrence(new AppointmentItem()));
         }
 
@@ -41,8 +43,10 @@ namespace Tests
             var l_Builder = new CreateRecurrence();
             Assert.Equal("RRULE:FREQ=WEEKLY;INTERVAL=1;COUNT=4;BYDAY=MO,WE,SU\r\n", l_Builder.CreateWeeklyRecurrence(Appointment(r =>
                 { r.WeeklyRecurrence.Interval = 1; r.WeeklyRecurrence.Occurrence = 4; r.WeeklyRecurrence.EndAfter = true; r.WeeklyRecurrence.WeekDays = "1;3;0"; })));
-            Assert.Equal("RRULE:FREQ=WEEKLY;INTERVAL=2;UNTIL=20250303T090500Z;BYDAY=TU,FR \r\n", l_Builder.CreateWeeklyRecurrence(Appointment(r =>
+            Assert.Equal("RRULE:FREQ=WEEKLY;INTERVAL=2;UNTIL=20250303T090500Z;BYDAY=TU,FR\r\n", l_Builder.CreateWeeklyRecurrence(Appointment(r =>
                 { r.WeeklyRecurrence.Interval = 2; r.WeeklyRecurrence.EndBy = true; r.WeeklyRecurrence.WeekDays = "2;5"; })));
+            // No days listed: no empty BYDAY.
+            Assert.Equal("RRULE:FREQ=WEEKLY;INTERVAL=1\r\n", l_Builder.CreateWeeklyRecurrence(Appointment(r => r.WeeklyRecurrence.Interval = 1)));
             Assert.Null(l_Builder.CreateWeeklyRecurrence(new AppointmentItem()));
         }
 

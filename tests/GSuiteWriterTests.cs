@@ -46,6 +46,8 @@ namespace Tests
             Assert.NotNull(StandIns.GSuiteWriter("staff@migration.example", "admin@migration.example"));
             Assert.True(TokensIssuedTo("staff@migration.example") > l_iStaff);
             Assert.Contains("GET /admin/directory/v1/users/staff@migration.example by admin@migration.example", StandIns.GoogleData("requests.log").Substring(l_iLogged));
+            // One the Directory does not know gets no writer.
+            Assert.Null(StandIns.GSuiteWriter("nobody@migration.example", "admin@migration.example"));
         }
 
         [Fact]

@@ -47,7 +47,7 @@ namespace RenviRa
                                       ";COUNT=" + p_AppointmentItem.RecurrenceObject.DailyRecurrence.Occurrence +
                                       ";";
                 }
-                else if (p_AppointmentItem.RecurrenceObject.DailyRecurrence.Interval != 0 &&
+                else if ((p_AppointmentItem.RecurrenceObject.DailyRecurrence.Interval != 0 || p_AppointmentItem.RecurrenceObject.DailyRecurrence.EveryWeekDay) &&
                          p_AppointmentItem.RecurrenceObject.DailyRecurrence.EndBy)
                 {
                     string l_RecurrenceRangeEndDate = null;
@@ -116,7 +116,7 @@ namespace RenviRa
                                                l_strHourEndDate + l_strMinutesEndDate + l_strSecondsEndDate + "Z";
 
                     l_strRecurrence = "RRULE:FREQ=DAILY;INTERVAL=" +
-                                      p_AppointmentItem.RecurrenceObject.DailyRecurrence.Interval + ";UNTIL=" +
+                                      (p_AppointmentItem.RecurrenceObject.DailyRecurrence.EveryWeekDay ? "1;BYDAY=" + DAYS : p_AppointmentItem.RecurrenceObject.DailyRecurrence.Interval.ToString()) + ";UNTIL=" +
                                       l_RecurrenceRangeEndDate +
                                       ";";
                 }
@@ -402,8 +402,7 @@ namespace RenviRa
                     l_RecurrenceRangeEndDate = l_strYearEndDate + l_strMonthEndDate + l_strDayEndDate + "T" +
                                                l_strHourEndDate + l_strMinutesEndDate + l_strSecondsEndDate + "Z";
 
-                    // With an UNTIL ending, ";BYDAY=" is always written, even when WeekDays is
-                    // null and the list stays empty.
+                    // With an UNTIL ending, BYDAY is left out when WeekDays is null.
                     var l_DayOfWeek = "";
                     if (p_AppointmentItem.RecurrenceObject.WeeklyRecurrence.WeekDays != null)
                     {
@@ -413,12 +412,11 @@ namespace RenviRa
                     l_WeeklyRecurrence = "RRULE:FREQ=WEEKLY;INTERVAL=" +
                                          p_AppointmentItem.RecurrenceObject.WeeklyRecurrence.Interval +
                                          ";UNTIL=" +
-                                         l_RecurrenceRangeEndDate + ";BYDAY=" + l_DayOfWeek + " \r\n";
+                                         l_RecurrenceRangeEndDate + (l_DayOfWeek == "" ? "" : ";BYDAY=" + l_DayOfWeek) + "\r\n";
                 }
                 else
                 {
-                    // The open-ended weekly rule also always writes BYDAY, whether or not any days
-                    // are listed.
+                    // The open-ended weekly rule also leaves BYDAY out when no days are listed.
                     var l_DayOfWeek = "";
                     if (p_AppointmentItem.RecurrenceObject.WeeklyRecurrence.WeekDays != null)
                     {
@@ -427,7 +425,7 @@ namespace RenviRa
 
                     l_WeeklyRecurrence = "RRULE:FREQ=WEEKLY;INTERVAL=" +
                                          p_AppointmentItem.RecurrenceObject.WeeklyRecurrence.Interval +
-                                         ";BYDAY=" + l_DayOfWeek + " \r\n";
+                                         (l_DayOfWeek == "" ? "" : ";BYDAY=" + l_DayOfWeek) + "\r\n";
                 }
 
                 // View the complete weekly recurrence RFC2445 spec at http://tools.ietf.org/html/rfc2445.html#page-121

@@ -36,9 +36,8 @@ namespace RenviRa
                     throw (new Exception("temp storage path is empty"));
                 }
                 objSysGappsWriter = new SysGappsWriter(p_objCreateParam);
-                // When userInfo is null, or when authentication returns false, the unauthenticated
-                // writer object is still returned below. Callers cannot tell a signed-in writer
-                // from one that is not.
+                // When userInfo is null, or when authentication returns false, null is returned
+                // below, so a writer that is returned is always signed in.
                 if (p_objCreateParam.userInfo != null)
                 {
                     if (objSysGappsWriter.UserAuthentication(p_objCreateParam))
@@ -54,7 +53,7 @@ namespace RenviRa
                 m_objLogFile.LogError("LogOnToExchMailBox", "CreateInstance", exp.StackTrace);
             }
 
-            return objSysGappsWriter;
+            return null;
         }
 
         #endregion Public Methods

@@ -71,7 +71,7 @@ namespace RenviRa
         #region Delegates
         public delegate void NetworkConnectionFail();
         public event NetworkConnectionFail e_InternateConnectionFail;
-        static ManualResetEvent resetEvent = new ManualResetEvent(false);
+        ManualResetEvent resetEvent = new ManualResetEvent(false);
         private Google.Apis.Drive.v2.DriveService m_V2DriveService = null;
         bool isDomain = false;
         string m_domainUser = null;
@@ -166,7 +166,7 @@ namespace RenviRa
                         m_objLogFile.LogError("GmailEngine", "validateUser", exp.StackTrace);
                         return false;
                     }
-                    return true;
+                    return m_MailService != null;
                 }
                 else
                     return true;
@@ -271,6 +271,8 @@ namespace RenviRa
                 {
                     m_DirService = CreateDirectoryService(objCreateParam);
                     bool isValidUser = validateDomainUser(objCreateParam);
+                    if (!isValidUser)
+                        throw new Exception("Not a valid user of the domain: " + objCreateParam.UserId);
                     isDomain = true;
                     m_domainUser = objCreateParam.UserId;
                     certificate = new X509Certificate2(SERVICE_ACCOUNT_PKCS12_FILE_PATH, "notasecret", X509KeyStorageFlags.Exportable);
@@ -897,7 +899,6 @@ namespace RenviRa
                 isSuccess = false;
                 m_objLogFile.LogError("GmailEngine", "saveDistList() ", exp.Message);
             }
-            isSuccess = true;
             return isSuccess;
         }
 
@@ -2220,6 +2221,11 @@ namespace RenviRa
                                             m_objLogFile.LogError("GmailEngine", "saveContacts", exp.Message);
                                             m_objLogFile.LogError("GmailEngine", "saveContacts", exp.StackTrace);
                                         }
+                                        finally
+                                        {
+                                            if (imageData != null)
+                                                imageData.Close();
+                                        }
                                     }
                                 }
                             }
@@ -2329,6 +2335,11 @@ namespace RenviRa
                                     {
                                         m_objLogFile.LogError("GmailEngine", "saveContacts", exp.Message);
                                         m_objLogFile.LogError("GmailEngine", "saveContacts", exp.StackTrace);
+                                    }
+                                    finally
+                                    {
+                                        if (imageData1 != null)
+                                            imageData1.Close();
                                     }
                                 }
                             }
