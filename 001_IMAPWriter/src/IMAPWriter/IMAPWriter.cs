@@ -987,6 +987,21 @@ namespace IMAPWriter
                 BufferSize = 1024000;// for Large Emails
                 ExceptionfindHubMsg = new Byte[BufferSize];
 
+                // An APPEND, the only command that sets ObjChilkatEmail, ends in success when the
+                // server's tagged OK is read below, and in failure on any other end of this read.
+                if (p_param.ObjChilkatEmail != null)
+                {
+                    objExportItemInfo = new ItemInfo();
+                    objExportItemInfo.Type = ItemType.EMAIL;
+
+                    if (CloudServer == Constants.CloudPlatform.Google)
+                    {
+                        p_param.DestinationFolderPath = p_param.DestinationFolderPath.Replace('/', '\\');
+                    }
+                    objExportItemInfo.FolderPath = p_param.DestinationFolderPath;
+                    objExportItemInfo.Subject = ((Email)(p_param.ObjChilkatEmail)).Subject;
+                }
+
                 while (p_param.ssl.CanRead)
                 {
                     replyString = null;
@@ -1032,19 +1047,6 @@ namespace IMAPWriter
                             {
                                 p_param.ssl.Write(messsage, 0, messsage.Length);
                                 p_param.ssl.Flush();
-
-                                objExportItemInfo = new ItemInfo();
-                                objExportItemInfo.Type = ItemType.EMAIL;
-
-                                if (CloudServer == Constants.CloudPlatform.Google)
-                                {
-                                    p_param.DestinationFolderPath = p_param.DestinationFolderPath.Replace('/', '\\');
-                                }
-                                objExportItemInfo.FolderPath = p_param.DestinationFolderPath;
-                                objExportItemInfo.Subject = ((Email)(p_param.ObjChilkatEmail)).Subject;
-
-                                // Success is raised when the server's tagged OK is read below, and
-                                // failure on any other end of this read.
                                 continue;
                             }
                         }
