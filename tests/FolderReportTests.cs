@@ -13,12 +13,12 @@ namespace Tests
     public class FolderReportTests
     {
         private static readonly Type s_objReportType = typeof(ItemType).Assembly.GetType("MailMigrationWizard.Classes.FoldExportReport");
-        private readonly string m_strPST = "C:\\Mail\\" + Guid.NewGuid().ToString("N") + ".pst";
+        private readonly string m_strPST = "C:\\Mail\\" + Guid.NewGuid().ToString("N") + "ä.pst";
         private const string Account = "migration@gmail.com";
 
-        private object NewReport(string p_strCsvPath, bool p_bIncremental)
+        private object NewReport(string p_strCsvPath, bool p_bIncremental, string p_strPST = null)
         {
-            return Activator.CreateInstance(s_objReportType, p_strCsvPath, m_strPST, Account, StandIns.BinDir, p_bIncremental);
+            return Activator.CreateInstance(s_objReportType, p_strCsvPath, p_strPST ?? m_strPST, Account, StandIns.BinDir, p_bIncremental);
         }
 
         private static object Call(object p_objReport, string p_strMethod, params object[] p_objArgs)
@@ -59,6 +59,12 @@ namespace Tests
             Call(l_objIncremental, "AddFolderEntry", "F1");
             Assert.True((bool)Call(l_objIncremental, "IsItemImported", "F1", "item1"));
             Assert.False((bool)Call(l_objIncremental, "IsItemImported", "F1", "item2"));
+
+            // A source whose path differs only in a non-ASCII letter has a table of its own.
+            object l_objOther = NewReport(CsvPath(), true, m_strPST.Replace("ä", "ö"));
+            Call(l_objOther, "AddFolderEntry", "F1");
+            Assert.False((bool)Call(l_objOther, "IsItemImported", "F1", "item1"));
+            Assert.True((bool)Call(l_objOther, "CreateDatabase", m_strPST, Account, StandIns.BinDir, true));
 
             object l_objFull = NewReport(CsvPath(), false);
             Call(l_objFull, "AddFolderEntry", "F1");

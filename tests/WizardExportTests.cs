@@ -81,36 +81,52 @@ namespace Tests
                 ExportToGSuite l_objPanel;
                 MainForm l_objForm = ExportStep(out l_objPanel);
                 l_objPanel.chkAdvanceSettings.Checked = true;
+                int l_iStep = 0;
                 Ui.OnTick = () =>
                 {
+                    // One step a tick, each once the message box of the one before is answered and closed.
                     AdvanceSettings l_objDialog = Ui.Open<AdvanceSettings>();
-                    if (l_objDialog == null)
+                    if (l_objDialog == null || Ui.Messages.Count < l_iStep || Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"))
                         return;
-                    if (Ui.Messages.Count == 1)
+                    CueTextBox l_objNewName = Ui.Field<CueTextBox>(l_objDialog, "txtBoxChngFoldName");
+                    switch (l_iStep++)
                     {
-                        Ui.OnTick = null;
-                        Ui.Field<CheckBox>(l_objDialog, "chkBx_ExcludeJunkItem").Checked = true;
-                        Ui.Field<CheckBox>(l_objDialog, "chkbx_MaxMsgSize").Checked = true;
-                        Ui.Field<TextBox>(l_objDialog, "txtBox_MaxMsgSize").Text = "40";
-                        Ui.Field<Button>(l_objDialog, "btnApply").PerformClick();
+                        case 0:
+                            Ui.Field<CheckBox>(l_objDialog, "chkBoxFolderMapping").Checked = true;
+                            Ui.Field<ComboBox>(l_objDialog, "cmbBoxFolderList").SelectedItem = "Sent Items";
+                            l_objNewName.Text = "Sent Mail";
+                            // Posted, so that the message box that Save shows is answered.
+                            l_objDialog.BeginInvoke(new MethodInvoker(Ui.Field<Button>(l_objDialog, "btnSave").PerformClick));
+                            return;
+                        case 1:
+                            // A pasted size that is no number, after Exclude Sent Items is set.
+                            Ui.Field<CheckBox>(l_objDialog, "chkBx_ExcludeSentItem").Checked = true;
+                            Ui.Field<CheckBox>(l_objDialog, "chkbx_MaxMsgSize").Checked = true;
+                            Ui.Field<TextBox>(l_objDialog, "txtBox_MaxMsgSize").Text = "4O";
+                            break;
+                        case 2:
+                            // Exclude Sent Items turned off again; the new name is another standard folder's.
+                            Ui.Field<CheckBox>(l_objDialog, "chkBx_ExcludeSentItem").Checked = false;
+                            Ui.Field<CheckBox>(l_objDialog, "chkBx_ExcludeJunkItem").Checked = true;
+                            Ui.Field<CheckBox>(l_objDialog, "chkBoxMaintainFoldHierarchy").Checked = true;
+                            Ui.Field<TextBox>(l_objDialog, "txtBox_MaxMsgSize").Text = "40";
+                            l_objNewName.Text = "Inbox";
+                            break;
+                        case 3:
+                            Ui.OnTick = null;
+                            l_objNewName.Text = "Sent Mail";
+                            break;
                     }
-                    else if (!Ui.Field<CheckBox>(l_objDialog, "chkBoxFolderMapping").Checked)
-                    {
-                        Ui.Field<CheckBox>(l_objDialog, "chkBoxFolderMapping").Checked = true;
-                        Ui.Field<ComboBox>(l_objDialog, "cmbBoxFolderList").SelectedItem = "Sent Items";
-                        Ui.Field<CueTextBox>(l_objDialog, "txtBoxChngFoldName").Text = "Sent Mail";
-                        // Posted, so that the message box that Save shows is answered.
-                        l_objDialog.BeginInvoke(new MethodInvoker(Ui.Field<Button>(l_objDialog, "btnSave").PerformClick));
-                    }
+                    l_objDialog.BeginInvoke(new MethodInvoker(Ui.Field<Button>(l_objDialog, "btnApply").PerformClick));
                 };
                 l_objPanel.btnAdvanceSettings.PerformClick();
                 FilterOptions l_objOptions = l_objPanel.GetFilterOptions();
                 Assert.True(l_objOptions.AdvanceSettingSelected && l_objOptions.ISAdvSettings);
                 Assert.Equal(new Dictionary<string, string> { { "Sent Items", "Sent Mail" } }, l_objOptions.objMapFoldDictionary);
-                Assert.True(l_objOptions.FolderMapping && l_objOptions.IsExcludeJunkItems && l_objOptions.IsMaxMsgSize);
+                Assert.True(l_objOptions.FolderMapping && l_objOptions.IsExcludeJunkItems && l_objOptions.IsMaxMsgSize && l_objOptions.IsMaintainFoldHierarchy);
                 Assert.False(l_objOptions.IsExcludeSentItems);
                 Assert.Equal("25", l_objOptions.MaxMsgSize);
-                Assert.Equal(new[] { "Mapping saved successfully." }, Ui.Messages);
+                Assert.Equal(new[] { "Mapping saved successfully.", " Please enter max message size to proceed further.", "Folder name is not proper." }, Ui.Messages);
                 Ui.Close(l_objForm);
             }));
         }

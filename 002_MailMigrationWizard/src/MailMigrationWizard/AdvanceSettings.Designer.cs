@@ -299,6 +299,11 @@ namespace MailMigrationWizard
             // 
             // tabPgSetSMTP
             // 
+            this.tabPgSetSMTP.Controls.Add(this.txtBoxDomainName);
+            this.tabPgSetSMTP.Controls.Add(this.cmbBoxSMTPFormat);
+            this.tabPgSetSMTP.Controls.Add(this.lblDomainName);
+            this.tabPgSetSMTP.Controls.Add(this.lblSMTPFormat);
+            this.tabPgSetSMTP.Controls.Add(this.chkBoxSetSMTP);
             this.tabPgSetSMTP.Location = new System.Drawing.Point(4, 22);
             this.tabPgSetSMTP.Name = "tabPgSetSMTP";
             this.tabPgSetSMTP.Padding = new System.Windows.Forms.Padding(3);

@@ -18,9 +18,8 @@ namespace MailMigrationWizard
         private string CLASS_NAME = "AdvanceSettings";
 
         /// <summary>
-        /// The caller reads these public fields after the dialog closes. They keep their last
-        /// values across repeated Apply clicks, because the flags below are only set to true and
-        /// never reset.
+        /// The caller reads these public fields after the dialog closes. Each Apply clears the
+        /// option flags before it sets them from the dialog.
         /// </summary>
         public bool IsHTMLFormatting, IsInternetHeader, IsRemoveEncryption, IsAllDocuments, IsDockLink;
         public bool IsSetSMTP;
@@ -108,6 +107,7 @@ namespace MailMigrationWizard
         {
             try
             {
+                IsSetSMTP = ISAddCSV = IsExcludeSentItem = IsExcludeDeletedItem = IsExcludeJunkItem = IsMaxMsgSize = IsMaxAttachmentSize = IsDetachAttachent = IsAttachmentFilter = false;
                 IsHTMLFormatting = chkBoxHTMLFormatting.Checked;
                 IsInternetHeader = chkBoxInetHeader.Checked;
                 IsAllDocuments = chkBoxAllDocuments.Checked;
@@ -182,7 +182,8 @@ namespace MailMigrationWizard
                     }
                     // This re-reads the checkbox and stores the current folder and name pair
                     // before the flags below are set.
-                    SaveFolderMapping();
+                    if (!SaveFolderMapping())
+                        return;
                     if (chkBoxFolderMapping.Enabled && chkBoxFolderMapping.Checked)
                     {
                         IsFolderMapping = true;
@@ -195,8 +196,8 @@ namespace MailMigrationWizard
                  // block above.
                  if ( chkBoxMaintainFoldHierarchy.Enabled && chkBoxMaintainFoldHierarchy.Checked)
                   {
-                    m_IsMaintainFoldHierarchy = false;
-                  }else m_IsMaintainFoldHierarchy = true;
+                    m_IsMaintainFoldHierarchy = true;
+                  }else m_IsMaintainFoldHierarchy = false;
                  if (chkBx_ExcludeSentItem.Checked)
                  {
                      IsExcludeSentItem = true;
@@ -211,11 +212,11 @@ namespace MailMigrationWizard
                  }
                  if (chkbx_MaxMsgSize.Checked)
                  {
-                     // The KeyPress handler admits only digits and control keys, so Convert sees
-                     // digits. Empty text is rejected here with a warning.
-                     if (!string.IsNullOrEmpty(txtBox_MaxMsgSize.Text))
+                     // The KeyPress handler admits only digits and control keys, but pasted text
+                     // can hold anything. Text that is not a number is rejected here with a warning.
+                     int Messagesize;
+                     if (int.TryParse(txtBox_MaxMsgSize.Text, out Messagesize))
                      {
-                         int Messagesize = Convert.ToInt32(txtBox_MaxMsgSize.Text);
                          // Sizes above 25 are clamped in the text box itself, so the stored string
                          // reads "25". For example, 40 is stored as "25". Smaller values keep the
                          // text as typed, so "07" stays "07".
@@ -237,9 +238,9 @@ namespace MailMigrationWizard
                  {
                      if (rdb_MaxAttachSize.Checked)
                      {
-                         if (!string.IsNullOrEmpty(txtBox_MaxAttachSize.Text))
+                         int AttachSize;
+                         if (int.TryParse(txtBox_MaxAttachSize.Text, out AttachSize))
                          {
-                             int AttachSize = Convert.ToInt32(txtBox_MaxAttachSize.Text);
                              // The same 25 cap applies as for message size. MaxAttachmentSize
                              // holds the clamped text.
                              if (25 < AttachSize)
@@ -326,7 +327,7 @@ namespace MailMigrationWizard
             }
             return false;
         }
-        public void SaveFolderMapping()
+        public bool SaveFolderMapping()
         {
             // IsFolderMapping follows the checkbox on every call, whatever it held before.
             IsFolderMapping = chkBoxFolderMapping.Checked;
@@ -341,7 +342,7 @@ namespace MailMigrationWizard
                         if (txtBoxChngFoldName.Text != cmbBoxFolderList.SelectedItem.ToString())
                         {
                             SysUtil.ShowAlert(MessageClass.strAppName, "Folder name is not proper.", Choice.OK, IconType.Error);
-                            return;
+                            return false;
                         }
                     }
                     // The old entry is removed first, so saving a folder again replaces its name.
@@ -356,7 +357,7 @@ namespace MailMigrationWizard
                 if (string.IsNullOrEmpty(txtBoxChngFoldName.Text))
                 {
                     SysUtil.ShowAlert(MessageClass.strAppName, " Please enter changed folder name to proceed further.", Choice.OK, IconType.Warning);
-                    return;
+                    return false;
                 }
             }
             catch (Exception ex)
@@ -364,6 +365,7 @@ namespace MailMigrationWizard
                 m_objLogFile.Error("AdvanceSetting->btnSave_Click(): " + ex.Message);
                 m_objLogFile.Error("AdvanceSetting->btnSave_Click(): " + ex.StackTrace);
             }
+            return true;
         }
         private void btnSave_Click(object sender, EventArgs e)
         {
@@ -388,7 +390,7 @@ namespace MailMigrationWizard
                     }
                     objMapFoldDictionary.Add(cmbBoxFolderList.SelectedItem.ToString(), txtBoxChngFoldName.Text);
 
-                    SysUtil.ShowAlert(MessageClass.strAppName, "Mapping saved successfully.", Choice.OK, IconType.Error);
+                    SysUtil.ShowAlert(MessageClass.strAppName, "Mapping saved successfully.", Choice.OK, IconType.Information);
                 }
                 if (string.IsNullOrEmpty(txtBoxChngFoldName.Text))
                 {

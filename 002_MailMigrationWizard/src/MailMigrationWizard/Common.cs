@@ -86,10 +86,7 @@ namespace MailMigrationWizard
         internal class Messages
         {
             #region Completion/Error Messages
-            /// <summary>
-            /// The NSF message is the same text as the PST one.
-            /// </summary>
-            internal static string NSFCompleteMessage = "Do you want to continue the Export for more PST file(s)?";
+            internal static string NSFCompleteMessage = "Do you want to continue the Export for more NSF file(s)?";
             internal static string PSTCompleteMessage = "Do you want to continue the Export for more PST file(s)?";
             internal static string OSTCompleteMessage = "Do you want to continue the Export for more OST file(s)?";
             internal static string EDBCompleteMessage = "Do you want to continue the Export for more EDB file(s)?";

@@ -134,8 +134,6 @@ namespace MailMigrationWizard
                 m_objFirstStepUsrCntrl = new UserControls.FirstStepUsrCntrl(this, m_IsDemoVersion);
                 this.m_objFirstStepUsrCntrl.Dock = DockStyle.Fill;
 
-                InitializeComponent();
-
                 this.DoubleBuffered = true;
 
                 log4net.Config.XmlConfigurator.Configure();
@@ -187,6 +185,7 @@ namespace MailMigrationWizard
                     System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
                     config.AppSettings.Settings["IsFirstRun"].Value = "false";
                     config.Save();
+                    System.Configuration.ConfigurationManager.RefreshSection("appSettings");
                 }
 
                 if (p_scanTypeFilter == ScanTypeFilter.PST)
@@ -304,11 +303,16 @@ namespace MailMigrationWizard
         {
             try
             {
-                // Sleep blocks the UI thread, so the splash stays up for 5 seconds (5000 ms)
+                // The splash stays up for 5 seconds (5000 ms), its messages handled meanwhile,
                 // before the main form continues constructing.
                 Splash objSplash = new Splash();
                 objSplash.Show();
-                System.Threading.Thread.Sleep(5000);
+                DateTime dtSplashEnd = DateTime.Now.AddMilliseconds(5000);
+                while (DateTime.Now < dtSplashEnd)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
                 objSplash.Close();
             }
             catch (Exception ex)
@@ -536,12 +540,12 @@ namespace MailMigrationWizard
                 }
 
                 // GetProcessesByName also returns the current process when its image is named
-                // OutlookToGSuite. Every matching instance, this one included, is killed at the
-                // end of closing.
+                // OutlookToGSuite. The other instances are killed at the end of closing, unless
+                // multiple instances may run; this one closes as it is.
                 System.Diagnostics.Process[] SecondInstanceProc = System.Diagnostics.Process.GetProcessesByName("OutlookToGSuite");
                 foreach (System.Diagnostics.Process Proc in SecondInstanceProc)
                 {
-                    if (Proc.ProcessName == "OutlookToGSuite")
+                    if (Proc.ProcessName == "OutlookToGSuite" && Proc.Id != System.Diagnostics.Process.GetCurrentProcess().Id && !runMultipleInstancesToolStripMenuItem.Checked)
                     {
                         Proc.Kill();
                     }

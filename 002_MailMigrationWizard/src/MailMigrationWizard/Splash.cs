@@ -18,13 +18,5 @@ namespace MailMigrationWizard
             Controls.Add(new Label { Text = MessageClass.strProdName, Dock = DockStyle.Fill, ForeColor = Color.White,
                                      Font = new Font(FontFamily.GenericSansSerif, 16F, FontStyle.Bold), TextAlign = ContentAlignment.MiddleCenter });
         }
-
-        // The main form blocks its thread while the splash is up, so no message loop would paint it: the
-        // messages that map and paint it are handled as soon as it is shown.
-        protected override void OnShown(System.EventArgs e)
-        {
-            base.OnShown(e);
-            Application.DoEvents();
-        }
     }
 }

@@ -347,7 +347,7 @@ namespace PrinoVex
                 try
                 {
                     string l_strSize = null;
-                    Int32 l_SizeInInt = 0;
+                    Int64 l_SizeInInt = 0;
 
                     ObjectQuery l_objQuery = null;
                     // A bare drive path such as "C:" leaves the folder "\", doubled to "\\", so
@@ -385,11 +385,12 @@ namespace PrinoVex
                             if (searchCancelEvt.WaitOne(0)) //if searching is cancelled, return
                                 return;
 
-                            // Convert.ToInt32 throws for files of 2 GB or more; the per-file catch
-                            // then logs the error and skips that file.
+                            // The size is read as 64 bits, so files of 2 GB or more keep theirs; an
+                            // empty file is 0.
+                            l_SizeInInt = 0;
                             if (l_objMgt["FileSize"].ToString() != "0")
                             {
-                                l_SizeInInt = Convert.ToInt32(l_objMgt["FileSize"]);
+                                l_SizeInInt = Convert.ToInt64(l_objMgt["FileSize"]);
                                 l_strSize = l_SizeInInt.ToString();
                             }
 
@@ -404,6 +405,8 @@ namespace PrinoVex
                             m_objLogFile.Error("SearchManager -> SearchJob", exp);
                         }
                     }
+                    l_objFiles.Dispose();
+                    l_objSearcher.Dispose();
                 }
                 catch (System.Exception exp)
                 {
@@ -412,12 +415,16 @@ namespace PrinoVex
                     // The RPC failure is recognised by message text only.
                     if (exp.Message.Contains("The RPC server is unavailable."))
                         SysUtil.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "Firewall enabled on machine(s).", Choice.OK, IconType.Error);
+                    // A refused or unreachable host goes on to the handlers below, which record it
+                    // for the summary alert.
+                    if (exp is UnauthorizedAccessException || exp is System.Runtime.InteropServices.COMException)
+                        throw;
                 }
                 if (searchCancelEvt.WaitOne(0)) //if searching is cancelled, return
                     return;
 
-                // The result is queued even when the query failed, possibly with an empty or unset
-                // file list.
+                // The result is queued even when the query failed for another reason, possibly with
+                // an empty or unset file list.
                 m_objNotifier.AddSearchResult(ref l_objResult);
             }
             catch (UnauthorizedAccessException e)

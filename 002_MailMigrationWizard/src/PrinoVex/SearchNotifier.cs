@@ -34,6 +34,7 @@ namespace PrinoVex
         public SearchNotifier()
         {
             Thread eventThread = new Thread(new ThreadStart(UpdateUI));
+            eventThread.IsBackground = true;
             eventThread.Start();
         }
 
@@ -74,8 +75,8 @@ namespace PrinoVex
         }
 
         /// <summary>
-        /// The loop ends on cancellation, when ObjectHolder.isSearchCompleted is set, or on an
-        /// exception; entries still queued are then never reported.
+        /// The loop ends on cancellation, when ObjectHolder.isSearchCompleted is set and the queue
+        /// is empty, or on an exception. Entries that are not HostSearchResults, or hold no file list, are skipped.
         /// </summary>
         private void UpdateUI()
         {
@@ -86,20 +87,22 @@ namespace PrinoVex
                     if (SearchManager.searchCancelEvt.WaitOne(0)) //if searching is cancelled, return
                         return;
 
-                    lock (LockUI)
+                    lock (Locker)
                     {
-                        if (ImportMigration.ObjectHolder.isSearchCompleted)
+                        if (ImportMigration.ObjectHolder.isSearchCompleted && m_queueList.Count == 0)
                         {
                             break;
                         } 
 
-                    for (int l_i = 0; l_i < m_queueList.Count; l_i++)
+                    while (m_queueList.Count != 0)
                     {
                         if (m_queueList.Count != 0)
                         {
 
                             Object l_objResult = m_queueList.Dequeue();
-                            HostSearchResult l_objS = (HostSearchResult)l_objResult;
+                            HostSearchResult l_objS = l_objResult as HostSearchResult;
+                            if (l_objS == null || l_objS.fileList == null)
+                                continue;
 
                             String l_strHostname = l_objS.Hostname;
                             ArrayList l_arList = l_objS.fileList;
@@ -116,7 +119,7 @@ namespace PrinoVex
                                     String l_strFilename = l_fileInfo.Filename;
                                     string l_strFilepath = l_fileInfo.FilePath;
 
-                                    int l_fileSize = l_fileInfo.Filesize;
+                                    long l_fileSize = l_fileInfo.Filesize;
 
                                     String l_strSize = null;
                                     float l_fltSize;

@@ -17,9 +17,9 @@ namespace PrinoVex
     {
         public string Filename;
         public string FilePath;
-        public int Filesize;
+        public long Filesize;
 
-        public FileDetails(string p_strFileName, string p_strFilePath, int p_iFileSize)
+        public FileDetails(string p_strFileName, string p_strFilePath, long p_iFileSize)
         {
             Filename = p_strFileName;
             FilePath = p_strFilePath;

@@ -199,6 +199,16 @@ namespace MailMigrationWizard.Classes
             }
         }
 
+        /// <summary>
+        /// Closes the report file.
+        /// </summary>
+        public void Close()
+        {
+            if (m_objFoldReportStream != null)
+                m_objFoldReportStream.Close();
+            m_objFoldReportStream = null;
+        }
+
         public void SaveFolderReport()
         {
             try
@@ -238,9 +248,9 @@ namespace MailMigrationWizard.Classes
 
                 // create md5 of the key code
                 MD5 md5 = System.Security.Cryptography.MD5.Create();
-                // ASCII encoding turns each non-ASCII character into '?', so paths that differ
-                // only in such characters give the same hash and share a table.
-                byte[] inputBuffer = System.Text.Encoding.ASCII.GetBytes(p_strKeyCode);
+                // UTF-8 keeps every character, so paths that differ only in non-ASCII characters
+                // get tables of their own; an ASCII path hashes as before.
+                byte[] inputBuffer = System.Text.Encoding.UTF8.GetBytes(p_strKeyCode);
                 byte[] outputBuffer = md5.ComputeHash(inputBuffer);
 
                 for (int i = 0; i < outputBuffer.Length; i++)
@@ -356,6 +366,7 @@ namespace MailMigrationWizard.Classes
                             m_objDBLayer.ExecuteScalar(new StringBuilder(content), out res);
                         }
                     }
+                    blnRetValue = true;
                 }
             }
             catch (Exception ex)

@@ -693,6 +693,9 @@ namespace MailMigrationWizard.UserControls
                 // The main form stays disabled while the conversion thread runs. ShowDialog blocks
                 // here until the report dialog closes.
                 m_objMainForm.Enabled = false;
+                // The report's handle is made here, so the conversion thread can Invoke on it
+                // before ShowDialog shows it.
+                IntPtr m_hExpReport = m_objExpReport.Handle;
                 Thread m_trdConversion = new Thread(new ThreadStart(StartConversion));
                 m_trdConversion.Start();
 
@@ -866,8 +869,12 @@ namespace MailMigrationWizard.UserControls
             Stopwatch m_StopWatch = null;            
             try
             {
-                // Both writers are cleared so that GetWriterObject creates new ones for the
-                // resumed file.
+                // Both writers left by the paused run are released and cleared so that
+                // GetWriterObject creates new ones for the resumed file.
+                if (m_IWriterObjforGoogleWriter != null)
+                    m_IWriterObjforGoogleWriter.Release();
+                if (m_IWriterObj != null)
+                    m_IWriterObj.Release();
                 m_IWriterObjforGoogleWriter = null;
                 m_IWriterObj = null;
                 // For each table row, the last matching grid row that is not "Completed" picks the
@@ -894,7 +901,8 @@ namespace MailMigrationWizard.UserControls
                     {
                         GetReaderObject(m_strPstName);
                     }
-                    if (m_IWriterObjforGoogleWriter == null)
+                    // The mail writer is released after each file, so it is built again for the next.
+                    if (m_IWriterObjforGoogleWriter == null || (m_IWriterObj == null && m_objFilterOptions.MailSelected))
                     {
                         GetWriterObject(m_strPstName);
                     }
@@ -955,6 +963,7 @@ namespace MailMigrationWizard.UserControls
 
 
                         System.Windows.Forms.Application.DoEvents();
+                        bool m_bScanFailed = false;
                         try
                         {
                             m_objLogFile.Error(CLASS_NAME + "->StartResume() =>Scan()======================= Resume 2 ======================");
@@ -966,6 +975,7 @@ namespace MailMigrationWizard.UserControls
                         catch (Exception ex)
                         {
                             m_objLogFile.Error(CLASS_NAME + "->StartResume() =>Scan()", ex);
+                            m_bScanFailed = true;
                         }
 
                         if (m_objFolderReport == null)
@@ -992,8 +1002,9 @@ namespace MailMigrationWizard.UserControls
                             long Seconds1 = Convert.ToInt64(Seconds / 1000);
                             m_StopWatch.Stop();
 
-                            // Function call to update the status in Grid.
-                            if (m_objExpReport.IsHandleCreated)
+                            // Function call to update the status in Grid. A file whose scan failed
+                            // keeps its status and ends up "Failed".
+                            if (m_objExpReport.IsHandleCreated && !m_bScanFailed)
                             {
                                 if (m_objExpReport.InvokeRequired)
                                     m_objExpReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar), new object[] { m_strCurFilePath, Seconds1, m_size });
@@ -1287,8 +1298,8 @@ namespace MailMigrationWizard.UserControls
                 else
                     updateMailsStatus(m_iMailCnt, m_strCurFilePath);
 
-                // This handler only fires for m_IWriterObj, so it counts mails from the 5-25 MB
-                // path a second time alongside the caller.
+                // This handler only fires for m_IWriterObj, so it counts the mails of the 5-25 MB
+                // path, which the caller leaves to it.
                 m_iFolderExportCount++; 
                 // m_objFolder is whichever folder the reader reported last.
                 m_objFoldExportReport.UpdateCount(m_objFolder.m_objFolderID.m_strFolderID, 0, 1, 0, p_objItemInfo.ExportedEntryID, ItemType.MAIL);
@@ -1695,6 +1706,7 @@ namespace MailMigrationWizard.UserControls
                             try
                             {
                                 FileStream m_FS = System.IO.File.Open(p_strFilePath, FileMode.Open);
+                                m_FS.Close();
                             }
                             catch (Exception exp)
                             {
@@ -1707,9 +1719,11 @@ namespace MailMigrationWizard.UserControls
                         else
                         {
                             RegisterReaderEvents(m_IReaderObj);
+                            bool m_bScanFailed = false;
 
                             if (m_objFoldExportReport != null)
                             {
+                                m_objFoldExportReport.Close();
                                 m_objFoldExportReport = null;
                             }
                             m_strMailboxName = p_strFilePath;
@@ -1769,6 +1783,8 @@ namespace MailMigrationWizard.UserControls
                                 }
                                 catch (Exception ex)
                                 {
+                                    m_objLogFile.Error(CLASS_NAME + "->StartConversion() =>Scan()", ex);
+                                    m_bScanFailed = true;
                                 }
 
                                 // m_objFolderReport is only ever closed in the code shown, so this
@@ -1798,10 +1814,11 @@ namespace MailMigrationWizard.UserControls
 
                                 // The size is shown in MB in the grid. See GetFileSize(string).
                                 m_size = GetFileSize(p_destPath);
-                            // Function call to update the status in Grid.
+                            // Function call to update the status in Grid. A file whose scan failed
+                            // keeps its status and ends up "Failed".
                                 try
                                 {
-                                    if (m_objExpReport.IsHandleCreated)
+                                    if (m_objExpReport.IsHandleCreated && !m_bScanFailed)
                                     {
                                         if (m_objExpReport.InvokeRequired)
                                             m_objExpReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar), new object[] { m_strCurFilePath, Seconds1, m_size });
@@ -1991,6 +2008,9 @@ namespace MailMigrationWizard.UserControls
 
                 if (m_objExportReport != null)
                     m_objExportReport.Close();
+
+                if (m_objFoldExportReport != null)
+                    m_objFoldExportReport.Close();
             }
         }
         
@@ -2955,6 +2975,9 @@ namespace MailMigrationWizard.UserControls
                     m_objFolderReport.Close();
                 if (m_objExportReport != null)
                     m_objExportReport.Close();
+                m_objExportReport = null;
+                if (m_objFoldExportReport != null)
+                    m_objFoldExportReport.Close();
 
                 // An empty destination, as with G Suite, sends reports to ExportReport.
                 if (!string.IsNullOrEmpty(m_objExportInfo.DestFolderPath))
@@ -3252,9 +3275,10 @@ namespace MailMigrationWizard.UserControls
                         m_iMaxAttachmentsize = m_iMaxAttachmentsize * 1024 * 1024;
                         if (m_iAttachmentSize > m_iMaxAttachmentsize)
                         {
-                            // An attachment is dropped by index while the loop keeps counting up,
-                            // so the next attachment moves into the dropped one's index.
+                            // An attachment is dropped by index, and the next one moves into its
+                            // index, so the index steps back to check that one too.
                             m_objEmail.DropSingleAttachment(i);
+                            i--;
                         }
                         try
                         {
@@ -3322,7 +3346,7 @@ namespace MailMigrationWizard.UserControls
                     m_bResult = m_IWriterObjforGoogleWriter.AddItem(m_objFolder, p_ItemCreateParams);
                 }
 
-                if (m_bResult)
+                if (m_bResult && !m_CrossLimitMail)
                 {
                     m_iMailCnt++;
                     // The mail count is sent with BeginInvoke, so the grid may update after the
@@ -3863,6 +3887,8 @@ namespace MailMigrationWizard.UserControls
             {
                 // Trim reports go under the startup folder, not the export destination.
                 string m_ExportDirectory = null;
+                if (m_objTextTrimFolderWriter != null)
+                    m_objTextTrimFolderWriter.Close();
                 m_ExportDirectory = System.Windows.Forms.Application.StartupPath + "\\ExportReport\\TrimmedFolderReport";
                 if (!Directory.Exists(m_ExportDirectory))
                     Directory.CreateDirectory(m_ExportDirectory);
@@ -3955,8 +3981,10 @@ namespace MailMigrationWizard.UserControls
             // The mailbox name set here is used by eGetFolder's prefix removal.
             Mailbox p_objMailBox = (Mailbox)p_obj;
             m_strMailboxName = p_objMailBox.m_strMailboxName;
-            // Each new mailbox drops the trim writer reference. The next trimmed folder then opens
+            // Each new mailbox closes and drops the trim writer. The next trimmed folder then opens
             // a fresh trim CSV.
+            if (m_objTextTrimFolderWriter != null)
+                m_objTextTrimFolderWriter.Close();
             m_objTextTrimFolderWriter = null;
         }
         
