@@ -31,6 +31,16 @@ namespace Tests
             }
         }
 
+        // The IMAP sessions the stand-in has open for the test account.
+        private static int Sessions()
+        {
+            var l_objWho = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("doveadm", "-c /var/lib/mailmigration-stubs/dovecot.conf who")
+                                                            { UseShellExecute = false, RedirectStandardOutput = true });
+            System.Text.RegularExpressions.Match l_objMatch = System.Text.RegularExpressions.Regex.Match(l_objWho.StandardOutput.ReadToEnd(), System.Text.RegularExpressions.Regex.Escape(StandIns.Account) + " +(\\d+) ");
+            l_objWho.WaitForExit();
+            return l_objMatch.Success ? int.Parse(l_objMatch.Groups[1].Value) : 0;
+        }
+
         [Fact]
         public void WrongPasswordGivesNoWriter()
         {
@@ -93,6 +103,8 @@ namespace Tests
         {
             // A space in the name: the mailbox goes quoted.
             string l_strMailbox = "Inbox\\Raw " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            StandIns.Start();
+            int l_iSessions = Sessions();
             IWriter l_objWriter = StandIns.ImapWriter(StandIns.Password, true);
             Assert.NotNull(l_objWriter);
             var l_lstExported = new System.Collections.Concurrent.ConcurrentQueue<string>();
@@ -108,6 +120,10 @@ namespace Tests
             for (int i = 0; i < 300 && l_lstExported.Count + l_lstFailed.Count < 3; i++)
                 Thread.Sleep(100);
             l_objWriter.Release();
+            // Release closes the writer's own connection.
+            for (int i = 0; i < 50 && Sessions() > l_iSessions; i++)
+                Thread.Sleep(100);
+            Assert.Equal(l_iSessions, Sessions());
             Assert.Equal(new[] { "Over raw commands", "Unread over raw commands" }, l_lstExported.OrderBy(s => s).ToArray());
             Assert.Equal(new[] { "Refused" }, l_lstFailed.ToArray());
 
