@@ -76,7 +76,8 @@ namespace PrinoVex
 
         /// <summary>
         /// The loop ends on cancellation, when ObjectHolder.isSearchCompleted is set and the queue
-        /// is empty, or on an exception. Entries that are not HostSearchResults, or hold no file list, are skipped.
+        /// is empty, or on an exception. Entries that are not HostSearchResults, or hold no file
+        /// list, are skipped.
         /// </summary>
         private void UpdateUI()
         {
