@@ -12,7 +12,6 @@ using System.Net.Security;
 using System.Threading;
 using System.Collections.Generic;
 using System.Net;
-using System.Runtime.CompilerServices;
 
 namespace IMAPWriter
 {
@@ -86,7 +85,6 @@ namespace IMAPWriter
         /// <param name="p_IMapServerName"></param>
         /// <param name="p_PortNumber"></param> 
         /// <param name="p_Status"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public IMAPWriter(string p_UserName,
                                 string p_Password,
                                 string p_IMapServerName,
@@ -288,7 +286,6 @@ namespace IMAPWriter
         /// instead of returning false, so callers can tell a failed connection from rejected
         /// credentials.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ValidateUserusingChilkat(ref bool p_Status)
         {
             p_Status = false;
@@ -320,7 +317,6 @@ namespace IMAPWriter
         /// Connects to IMap
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void GetSslStream( ref SslStream p_SslStream, ref TcpClient p_TcpClient)
         {
             try
@@ -335,7 +331,6 @@ namespace IMAPWriter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string CreateMailbox(string p_Path)
         {
             string strResponse = null;
@@ -362,7 +357,6 @@ namespace IMAPWriter
         }
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AddFolder(Folder p_objFolder)
         {
             string strFunctionName = "AddFolder";
@@ -547,7 +541,6 @@ namespace IMAPWriter
             }
             return bReturnVal;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string FromModifiedUTF7String(string str)
         {
             if (!str.Contains("&")) return str;
@@ -584,12 +577,10 @@ namespace IMAPWriter
             return sb.ToString();
         }
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string FromModifiedUTF7(string str)
         {
             return Encoding.BigEndianUnicode.GetString(FromModifiedBase64(str));
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] FromModifiedBase64(string str)
         {
             str = str.Replace(',', '/');
@@ -610,7 +601,6 @@ namespace IMAPWriter
         /// <param name="p_objFolder"></param>
         /// <param name="p_objParams"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AddFolderItems(Folder p_objFolder, CreateParams[] p_objParams)
         {
             return false;
@@ -622,12 +612,10 @@ namespace IMAPWriter
         /// <param name="p_objFolder"></param>
         /// <param name="p_objItems"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AddFolderItems(Folder p_objFolder, GenericMessageItem[] p_objItems)
         {
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool InternetConnectionCheck()
         {
             try
@@ -645,7 +633,6 @@ namespace IMAPWriter
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AddItem(Folder p_objFolder, CreateParams p_objParams)
         {
             string strFunctionName = "AddItem";
@@ -717,7 +704,6 @@ namespace IMAPWriter
         /// ThreadData.EmlPath Contaisn Path of EML File which Saves in IMAP Destination path.
         /// ThreadData.Unread CONTAINS UNREAD TAG IF EMAIL TO BE SAVED AS UNREAD
         /// </param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AppendEmail(object objThreadData)
         {
             string strFunctionName = "AppendEmail";
@@ -824,7 +810,6 @@ namespace IMAPWriter
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool AuthenticateAndLoginforEmail(ref TcpClient p_tcpClient, ref SslStream p_SslStream)
         {
             string strFunctionName = "AuthenticateAndLoginforEmail";
@@ -896,7 +881,6 @@ namespace IMAPWriter
         /// check for successful response schould contain ok or success
         /// </summary>
         /// <param name="response"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool chkForSuccessfulResponse(string response)
         {
             if (!string.IsNullOrEmpty(response))
@@ -917,7 +901,6 @@ namespace IMAPWriter
         /// <param name="p_tcpClient"></param>
         /// <param name="p_responseParams"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string WriteToStream(ref TcpClient p_tcpClient, ReceiveResponseParams p_responseParams)
         {
             string strFunctionName = "[ WriteToStream ]";
@@ -968,7 +951,6 @@ namespace IMAPWriter
         /// <param name="p_tcpClient"></param>
         /// <param name="p_param"></param>
         /// <param name="p_ReadMore"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReadStreamResponse(ref TcpClient p_tcpClient, ReceiveResponseParams p_param, out bool p_ReadMore)
         {
             string strFunctionName = "[ ReadStreamResponse ] ";
@@ -1157,7 +1139,6 @@ namespace IMAPWriter
         /// <param name="sslStream"></param>
         /// <param name="AttemptToAuthenticateCnt"></param>
         /// <returns>boolean </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool AuthenticateASClient(ref SslStream sslStream, int AttemptToAuthenticateCnt)
         {
             bool bAuthenticatedAsClient = false;
@@ -1183,7 +1164,6 @@ namespace IMAPWriter
         /// <summary>
         /// Creates TCP 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CreateTCPForEmails(ref TcpClient p_tcpClient)
         {
             string strFunctionName = "[ CreateTCPForEmils ] ";
@@ -1225,7 +1205,6 @@ namespace IMAPWriter
         /// Closes TcpConnection
         /// </summary>
         /// <param name="p_tcpClient"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CloseTCPForEmail(ref TcpClient p_tcpClient)
         {
             string strFunctionName = "CloseTCPForEmail()::";
@@ -1260,7 +1239,6 @@ namespace IMAPWriter
         /// </summary>
         /// <param name="objThradData"></param>
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool StartExecution(object objThradData)
         {
             string strFunctionName = "StartExecution";
@@ -1295,7 +1273,6 @@ namespace IMAPWriter
         /// </summary>
         /// <param name="objEml"></param>
         /// <param name="p_Destipath"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void changeMessageIdAndDestPath(ref Email objEml,ref string p_Destipath)
         {
             string strFunctionName = "changeMessageIdAndDestPath";
@@ -1318,7 +1295,6 @@ namespace IMAPWriter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ChangeCNValues(ref Email objEml,string p_Destipath)
         {
             string strFunctionName = "ChangeCNValues";
@@ -1442,7 +1418,6 @@ namespace IMAPWriter
         /// <param name="p_IsUnRead"></param>
         /// <param name="objGenericMsgItem"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool SaveEmlToFolder(string p_TmpEmlPath, string p_Destipath, bool p_IsUnRead, GenericMessageItem objGenericMsgItem)
         {
             string strFunctionName = "SaveEmlToFolder";
@@ -1529,7 +1504,6 @@ namespace IMAPWriter
             return bReturnVal;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Chilkat.Imap AuthenticateUserforEmail(ref bool p_Status)
         {
             Chilkat.Imap objImapClient = new Chilkat.Imap();
@@ -1568,7 +1542,6 @@ namespace IMAPWriter
         /// <param name="genericMessageItem"></param>
         /// <param name="p_tmpEMLPath"></param>
         /// <param name="p_Unread"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void GetEMLPath(GenericMessageItem genericMessageItem, ref string p_tmpEMLPath, ref bool p_Unread)
         {
             Mail objMail = null;
@@ -1617,7 +1590,6 @@ namespace IMAPWriter
         }
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExecuteNoopCommand()
         {
             try
@@ -1648,12 +1620,10 @@ namespace IMAPWriter
         /// </summary>
         public bool DiskFullContinue
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return false;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
             }
@@ -1663,7 +1633,6 @@ namespace IMAPWriter
         /// Not supported by this writer.
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Guid GetWriterID()
         {
             return Guid.Empty;
@@ -1672,7 +1641,6 @@ namespace IMAPWriter
         /// <summary>
         /// Not supported by this writer.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaiseOnExportDriveFull()
         {
         }
@@ -1681,7 +1649,6 @@ namespace IMAPWriter
         /// Invokes the on export failure event
         /// </summary>
         /// <param name="p_Info"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaiseOnExportFailure(ItemInfo p_Info)
         {
             if (OnExportFailure != null)
@@ -1692,7 +1659,6 @@ namespace IMAPWriter
         /// Invokes the on export success event
         /// </summary>
         /// <param name="p_Info"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaiseOnExportSuccess(ItemInfo p_Info)
         {
             if (OnExportSuccess != null)
@@ -1703,7 +1669,6 @@ namespace IMAPWriter
         /// Not supported by this writer.
         /// </summary>
         /// <param name="p_objEptFileInfo"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaiseOnFileNameChanged(ExportFileInfo p_objEptFileInfo)
         {
         }
@@ -1711,7 +1676,6 @@ namespace IMAPWriter
         /// <summary>
         /// Releases objects created by this instance
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Release()
         {
             try
