@@ -736,7 +736,7 @@ namespace IMAPWriter
                     GetSslStream(ref objSslStream, ref objTcpClient);
 
                     // A 30-minute read timeout so that large messages can finish uploading.
-                    objSslStream.ReadTimeout = 1800000;
+                    objSslStream.ReadTimeout = Constants.TCPClientReceiveTimeOut;
                     if (AuthenticateAndLoginforEmail(ref objTcpClient, ref objSslStream))
                     {
                         strDestipath = strDestipath.Trim('\\');
@@ -813,7 +813,6 @@ namespace IMAPWriter
         private bool AuthenticateAndLoginforEmail(ref TcpClient p_tcpClient, ref SslStream p_SslStream)
         {
             string strFunctionName = "AuthenticateAndLoginforEmail";
-            int iterateCount = 0;
             bool bAuthenticated = false;
             string strLoginResText = null;
             bool bRetuenVal = false;
@@ -831,7 +830,6 @@ namespace IMAPWriter
                 bAuthenticated = AuthenticateASClient(ref p_SslStream, 1);
                 if (!bAuthenticated)
                 {
-                    iterateCount++;
                     if (AuthenticateASClient(ref p_SslStream, 1))
                     {
                         bAuthenticated = true;
@@ -954,7 +952,7 @@ namespace IMAPWriter
         private void ReadStreamResponse(ref TcpClient p_tcpClient, ReceiveResponseParams p_param, out bool p_ReadMore)
         {
             string strFunctionName = "[ ReadStreamResponse ] ";
-            byte[] ExceptionfindHubMsg;
+            byte[] readBuffer;
             string replyString = null;
             Int32 bytesRead = -1;
             int BufferSize = 0;
@@ -967,7 +965,7 @@ namespace IMAPWriter
                 // Roughly a 1 MB buffer per read. A reply can still come in several chunks, and
                 // each chunk is checked on its own.
                 BufferSize = 1024000;// for Large Emails
-                ExceptionfindHubMsg = new Byte[BufferSize];
+                readBuffer = new Byte[BufferSize];
 
                 // An APPEND, the only command that sets ObjChilkatEmail, ends in success when the
                 // server's tagged OK is read below, and in failure on any other end of this read.
@@ -986,7 +984,6 @@ namespace IMAPWriter
 
                 while (p_param.ssl.CanRead)
                 {
-                    replyString = null;
                     replyString = string.Empty;
                     if (p_param.ssl.CanRead)
                     {
@@ -996,7 +993,7 @@ namespace IMAPWriter
                         {
                             return;
                         }
-                        bytesRead = p_param.ssl.Read(ExceptionfindHubMsg, 0, BufferSize);
+                        bytesRead = p_param.ssl.Read(readBuffer, 0, BufferSize);
                     }
                     // With no command sent, one chunk is read (the greeting) and then the loop
                     // stops.
@@ -1007,9 +1004,8 @@ namespace IMAPWriter
 
                     if (bytesRead > 0)
                     {
-                        replyString = Encoding.ASCII.GetString(ExceptionfindHubMsg, 0, bytesRead);
+                        replyString = Encoding.ASCII.GetString(readBuffer, 0, bytesRead);
                         objReplyString.Append(replyString);
-                        bool isserver = p_param.ssl.IsServer;
                         // The continuation prompt must be the whole chunk, compared
                         // case-insensitively. A prompt that arrives merged with other text is not
                         // recognised.
@@ -1080,7 +1076,7 @@ namespace IMAPWriter
                             break;
                     }
                     //Clear the buffer
-                    Array.Clear(ExceptionfindHubMsg, 0, ExceptionfindHubMsg.Length);
+                    Array.Clear(readBuffer, 0, readBuffer.Length);
                 }
                 // On the file-append path the trailing status lines are stripped from the buffer.
                 // DownloadingString is not set on that path.
@@ -1118,7 +1114,7 @@ namespace IMAPWriter
             catch (Exception ex)
             {
                 m_objLogFile.LogError("IMAPWriter", strFunctionName, ex);
-                ExceptionfindHubMsg = null;
+                readBuffer = null;
                 p_param.result = false;
                 p_ReadMore = false;
                 p_param.RetryDownloading = true;
@@ -1128,7 +1124,7 @@ namespace IMAPWriter
                 if (objExportItemInfo != null)
                     RaiseOnExportFailure(objExportItemInfo);
                 objReplyString = null;
-                ExceptionfindHubMsg = null;
+                readBuffer = null;
                 replyString = null;
             }
         }
@@ -1547,7 +1543,6 @@ namespace IMAPWriter
             Mail objMail = null;
             try
             {
-                objMail = new Mail();
                 objMail = (Mail)genericMessageItem;
 
 
