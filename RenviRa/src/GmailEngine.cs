@@ -25,7 +25,7 @@ using Google.Apis.Admin.Directory.directory_v1.Data;
 using Google.Apis.Drive.v3;
 using User = Google.Apis.Admin.Directory.directory_v1.Data.User;
 using File = Google.Apis.Drive.v3.Data.File;
-using File1 = Google.Apis.Drive.v2.Data.File;
+using V2File = Google.Apis.Drive.v2.Data.File;
 using UsersResource = Google.Apis.Gmail.v1.UsersResource;
 using Email = Chilkat.Email;
 using TORTEZA.Writer;
@@ -506,7 +506,6 @@ namespace RenviRa
                     string folderPath = p_objFolder.m_folderPath;
 
                     MailManipulator objMailManipulator = new MailManipulator();
-                    bool flag = false;
                     Mail mailObj = (Mail)p_objParams.objGenericMsgItem;
 
                     string filePath = f_itemInfo.EmlPath;
@@ -630,7 +629,7 @@ namespace RenviRa
                             }
                             if (m_CalService == null)
                             {
-                                bool resVal = createService(p_objParams);
+                                createService(p_objParams);
                             }
                             isSuccess = SaveAppointment(appointmentItem, IPM_Folder, FolderType.FOLDER_TYPE_IPF_APPOINTMENT);
                             info.Subject = appointmentItem.Subject;
@@ -657,7 +656,7 @@ namespace RenviRa
                             IPM_Folder = sysEmail.m_strEMLFilePath;
                             if (m_MailService == null)
                             {
-                                bool resVal = createService(p_objParams);                                
+                                createService(p_objParams);                                
                             }
                             if (IPM_Folder == null)
                             {
@@ -687,7 +686,7 @@ namespace RenviRa
                             break;
                         case IPMClassType.IPM_CLASS_DOCUMENT:
                             DocumentItem objDocument = (DocumentItem)p_objParams.objGenericMsgItem;
-                            string fileId = saveFileToDrive("","");
+                            saveFileToDrive("","");
                             break;
                         case IPMClassType.IPM_CLASS_JOURNALENTRY:
                             break;
@@ -707,8 +706,7 @@ namespace RenviRa
                 {
                     if (isSuccess)
                     {
-                        SysGappsWriter writer = m_objWriter;
-                        writer.RaiseOnExportSuccess(info);
+                        m_objWriter.RaiseOnExportSuccess(info);
                     }
                     else
                     {
@@ -828,7 +826,6 @@ namespace RenviRa
                 foreach (DistListEntry entry in f_DListItem.Members)
                 {
                     Google.Contacts.Contact conObj = new Google.Contacts.Contact();
-                    bool IsProtocolException = false;
                     try
                     {
                         Google.GData.Extensions.Name ContactName = new Google.GData.Extensions.Name();
@@ -836,8 +833,7 @@ namespace RenviRa
                         conObj.Name = ContactName;
                         if (!string.IsNullOrEmpty(entry.EmailID) && !string.IsNullOrWhiteSpace(entry.EmailID))
                         {
-                            string[] arrEmailId = new string[2];
-                            arrEmailId = entry.EmailID.Split(new char[] { ';' });
+                            string[] arrEmailId = entry.EmailID.Split(new char[] { ';' });
                             if (arrEmailId.Length > 1 && !string.IsNullOrWhiteSpace(arrEmailId[0]) && !string.IsNullOrWhiteSpace(arrEmailId[1]))
                             {
                                 conObj.Emails.Add(new EMail() { Primary = true,
@@ -879,7 +875,6 @@ namespace RenviRa
                     {
                         conObj.GroupMembership.Add(groupMembership);
                         _newContact = contactRequest.Insert<Google.Contacts.Contact>(feedUri, conObj);
-                        IsProtocolException = true;
                     }
                     catch (ProtocolViolationException exp)
                     {
@@ -931,8 +926,7 @@ namespace RenviRa
                     }
                 }
                 createV2DriveService();
-                File1 f_FileObj2 = null;
-                f_FileObj2 = m_V2DriveService.Files.Get(fileId).Execute();
+                V2File f_FileObj2 = m_V2DriveService.Files.Get(fileId).Execute();
 
                 f_fileObj = new Google.Apis.Calendar.v3.Data.EventAttachment();
                 f_fileObj.Title = f_FileObj2.Title;
@@ -1108,14 +1102,13 @@ namespace RenviRa
                     FileStream objFileName = new FileStream(p_EMLPath, FileMode.Open, FileAccess.ReadWrite);
                     Byte[] ImdFile = null;
                     char[] paddingChars = new char[] { '=' };
-                    ImdFile = new Byte[objFileName.Length];
                     objFileName.Close();
                     ImdFile = System.IO.File.ReadAllBytes(p_EMLPath);
 
                     ImdFileStr = System.Convert.ToBase64String(ImdFile).TrimEnd(paddingChars).Replace('+', '-').Replace('/', '_');
                     if (m_MailService == null)
                     {
-                        bool isSuccess = createService();
+                        createService();
                     }
 
                     UsersResource f_UserResource = m_MailService.Users;
@@ -1153,7 +1146,7 @@ namespace RenviRa
                     {
                         try
                         {
-                            Google.Apis.Gmail.v1.Data.Message obj = f_ReqforMail.Execute();
+                            f_ReqforMail.Execute();
                             queryResult = true;
                             objFileName.Close();
                             break;
@@ -1234,7 +1227,7 @@ namespace RenviRa
                 {
                     if (p_EMLParent == "IPMRootFolder")
                     {
-                        Label temp = p_MailService.Users.Labels.Create(label, "me").Execute();
+                        p_MailService.Users.Labels.Create(label, "me").Execute();
                     }
                     else
                     {
@@ -1252,8 +1245,7 @@ namespace RenviRa
                         //  Add Label on Gmail Account
 
                         IList<Label> f_LblList = m_MailService.Users.Labels.List("me").Execute().Labels;
-                        Label f_Lbl = null;
-                        f_Lbl = label;
+                        Label f_Lbl = label;
                         String createLbl = null;
                         foreach (string s in p_LblNameArr)
                         {
@@ -1379,7 +1371,7 @@ namespace RenviRa
                         DirectoryInfo dInfo = new DirectoryInfo(FolderPath);
                         foreach (var fileItem in dInfo.GetFiles())
                         {
-                            String resp = saveFileToDrive(fileItem.FullName, fileId);
+                            saveFileToDrive(fileItem.FullName, fileId);
                         }
                         isUploaded = true;
                     }
@@ -2205,7 +2197,6 @@ namespace RenviRa
                                         {
                                             if (objAttach.AttachmentContactPhoto)
                                             {
-                                                string iamgePath = null;
                                                 byte[] imageData1 = System.IO.File.ReadAllBytes(objAttach.PathName);
                                                 string s = _newContact.Id;
                                                 String url = _newContact.Id;
@@ -2763,7 +2754,7 @@ namespace RenviRa
                                 CreateParams p_objParams = new CreateParams();
                                 p_objParams.objGenericMsgItem = p_AppointmentItem;
                                 p_objParams.objGenericMsgItem.m_objIPMClassType = IPMClassType.IPM_CLASS_APPOINTMENT;
-                                bool resVal = createService(p_objParams);
+                                createService(p_objParams);
                             }
                             m_CalService.Events.Insert(virtualEvent, obj_addedCal).SupportsAttachments = true;
                             var obj_request = m_CalService.Events.Insert(virtualEvent, obj_addedCal);
