@@ -42,7 +42,6 @@ namespace MailMigrationWizard
         internal ScanTypeFilter scanFilter;
         internal bool m_bTestFlag = false;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MainForm(string p_LicType, string p_actCode)
         {
             // The designer sets AccessToFileSystem, Outlook, Redemption and Scan_Type_Filter. It
@@ -114,7 +113,6 @@ namespace MailMigrationWizard
         }
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetPropertiesMaintainer() {
             try {
                 Classes.PropertiesMaintainer.ExchangeServerConnectionVisibility = this.ExchangeServerConnectionUIVisibility;
@@ -126,7 +124,6 @@ namespace MailMigrationWizard
             } catch (Exception) { }                
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void LaunchApplication()
         {
             try
@@ -169,7 +166,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void LaunchApplication(ScanTypeFilter p_scanTypeFilter)
         {
             try
@@ -229,7 +225,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadAddFileAndFolderCtrl()
         {
             String functionName = "LoadAddFileAndFolderCtrl";
@@ -250,7 +245,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadDominoDll()
         {
             string strAppPath = "";
@@ -298,7 +292,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void DisplaySplashScreen()
         {
             try
@@ -322,7 +315,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool RegisterLNCOM(string p_strLotusNotesPath)
         {
             bool retValue = false;
@@ -376,7 +368,6 @@ namespace MailMigrationWizard
             return retValue;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MainForm_Load(object sender, EventArgs e)
         {
             // A demo licence keeps the Buy button and menu item. A full licence hides the button
@@ -402,7 +393,6 @@ namespace MailMigrationWizard
             HomeToolStripBtn.Enabled = false;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string ReadRegistry()
         {
             string methodName = "ReadRegistry()";
@@ -429,7 +419,6 @@ namespace MailMigrationWizard
             return versionValue;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void LoadDominoAssembly(string p_strNotesVersion)
         {
             string strAppPath = "";
@@ -464,7 +453,6 @@ namespace MailMigrationWizard
 
         protected override System.Windows.Forms.CreateParams CreateParams
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 var cp = base.CreateParams;
@@ -476,7 +464,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MainForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
             try
@@ -557,13 +544,11 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void CheckPreReqToolStripMenuItem_Click(object sender, EventArgs e)
         {
             checkPrerequisite(false);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal OUTLOOK_BITNESS GetOutlookBitFormat()
         {
             OUTLOOK_BITNESS retVal = OUTLOOK_BITNESS.x86;
@@ -657,7 +642,6 @@ namespace MailMigrationWizard
             return retVal;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void checkPrerequisite(Boolean CheckOnce)
         {
             
@@ -698,7 +682,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BuyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
@@ -711,7 +694,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AboutUSToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
@@ -723,7 +705,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HelpContentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
@@ -736,13 +717,11 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ExitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Close();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HomeToolStripBtn_Click(object sender, EventArgs e)
         {
             try
@@ -790,17 +769,14 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ExportToolStripBtn_Click(object sender, EventArgs e)
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SupportToolStripBtn_Click(object sender, EventArgs e)
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BuyToolStripBtn_Click(object sender, EventArgs e)
         {
             try
@@ -813,7 +789,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void HelpToolStripBtn_Click(object sender, EventArgs e)
         {
             try
@@ -826,18 +801,15 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ExitToolStripBtn_Click(object sender, EventArgs e)
         {
             this.Close();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void pictureBox2_Click(object sender, EventArgs e)
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             string strCommand = "";
@@ -910,7 +882,6 @@ namespace MailMigrationWizard
             return false;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void runMultipleInstancesToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Flips the menu check and saves the new state as "True" or "False" under
@@ -929,7 +900,6 @@ namespace MailMigrationWizard
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
