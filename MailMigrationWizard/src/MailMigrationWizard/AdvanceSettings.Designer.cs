@@ -484,7 +484,7 @@ namespace MailMigrationWizard
             this.chkBoxFolderMapping.TabIndex = 0;
             this.chkBoxFolderMapping.Text = "Map Folder(s) :";
             this.chkBoxFolderMapping.UseVisualStyleBackColor = true;
-            this.chkBoxFolderMapping.CheckedChanged += new System.EventHandler(this.chkBoxFolderMapping_CheckedChanged_1);
+            this.chkBoxFolderMapping.CheckedChanged += new System.EventHandler(this.chkBoxFolderMapping_CheckedChanged);
             // 
             // tabPgAttachments
             // 
@@ -556,7 +556,7 @@ namespace MailMigrationWizard
             this.chkbx_MaxMsgSize.TabIndex = 0;
             this.chkbx_MaxMsgSize.Text = "Max Message Size";
             this.chkbx_MaxMsgSize.UseVisualStyleBackColor = true;
-            this.chkbx_MaxMsgSize.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chkbx_MaxMsgSize.CheckedChanged += new System.EventHandler(this.chkbx_MaxMsgSize_CheckedChanged);
             // 
             // txtBox_MaxMsgSize
             // 

@@ -451,7 +451,7 @@ namespace MailMigrationWizard
             }
         }
 
-        private void chkBoxFolderMapping_CheckedChanged_1(object sender, EventArgs e)
+        private void chkBoxFolderMapping_CheckedChanged(object sender, EventArgs e)
         {
             if (chkBoxFolderMapping.Checked)
             {
@@ -474,7 +474,7 @@ namespace MailMigrationWizard
             }
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkbx_MaxMsgSize_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
@@ -489,7 +489,7 @@ namespace MailMigrationWizard
             }
             catch (Exception ex)
             {
-                m_objLogFile.Error(CLASS_NAME + "->checkBox1_CheckedChanged(): ", ex);
+                m_objLogFile.Error(CLASS_NAME + "->chkbx_MaxMsgSize_CheckedChanged(): ", ex);
             }        
         }
 
