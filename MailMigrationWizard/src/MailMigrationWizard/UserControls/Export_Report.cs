@@ -25,9 +25,9 @@ namespace MailMigrationWizard.UserControls
         internal static List<Fail_Report> m_LstError = new List<Fail_Report>();
         private static int m_Index = 0;
         /// <summary>
-        /// Despite the name, this only appends to m_LstError in memory; duplicates are kept.
+        /// Appends to m_LstError in memory; duplicates are kept.
         /// </summary>
-        internal static void addFailReportToCSV(this Fail_Report p_objFailReport)
+        internal static void addFailReport(this Fail_Report p_objFailReport)
         {
             m_LstError.Add(p_objFailReport);
         }

@@ -790,25 +790,25 @@ namespace MailMigrationWizard.UserControls
                 GetClassNameFromWriterXMLFile(m_objExportInfoforGoogleApps.WriterName, out m_GAppsClassName, out m_GAppsDLLName, "");
                 m_fullPathGApps = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + m_GAppsDLLName;
 
-                CreateMailboxWriterParams  objmailboxwriterparams = new CreateMailboxWriterParams();
-                CreateMailboxWriterParams objmailboxwriterparamsIMAP = new CreateMailboxWriterParams();
-                objmailboxwriterparams.userInfo = new GenericUserInfo();
-                objmailboxwriterparams.tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Temp";
+                CreateMailboxWriterParams  objmailboxwriterparamsIMAP = new CreateMailboxWriterParams();
+                CreateMailboxWriterParams objmailboxwriterparamsGapps = new CreateMailboxWriterParams();
+                objmailboxwriterparamsIMAP.userInfo = new GenericUserInfo();
                 objmailboxwriterparamsIMAP.tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Temp";
-                objmailboxwriterparams.UserAdmin = new Credentials(m_strAdminId, m_strAdminPwd);
-                objmailboxwriterparams.IMAPServerName = "imap.gmail.com";
-                objmailboxwriterparams.PortNumber = 993;
-                objmailboxwriterparams.IsImapCommands = false;
-
-                objmailboxwriterparamsIMAP.UserId = m_strAdminId;
-                // The token path uses "//", unlike the "\\" used for the Temp paths.
-                objmailboxwriterparamsIMAP.tokenPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "//Token";
-                objmailboxwriterparamsIMAP.AdminId = null;
-                objmailboxwriterparamsIMAP.userInfo = new GenericUserInfo { };
+                objmailboxwriterparamsGapps.tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Temp";
+                objmailboxwriterparamsIMAP.UserAdmin = new Credentials(m_strAdminId, m_strAdminPwd);
+                objmailboxwriterparamsIMAP.IMAPServerName = "imap.gmail.com";
+                objmailboxwriterparamsIMAP.PortNumber = 993;
                 objmailboxwriterparamsIMAP.IsImapCommands = false;
 
-                m_objCreateWriterParams[0] = objmailboxwriterparams;
-                m_objCreateWriterParamsGapps[0] = objmailboxwriterparamsIMAP;
+                objmailboxwriterparamsGapps.UserId = m_strAdminId;
+                // The token path uses "//", unlike the "\\" used for the Temp paths.
+                objmailboxwriterparamsGapps.tokenPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "//Token";
+                objmailboxwriterparamsGapps.AdminId = null;
+                objmailboxwriterparamsGapps.userInfo = new GenericUserInfo { };
+                objmailboxwriterparamsGapps.IsImapCommands = false;
+
+                m_objCreateWriterParams[0] = objmailboxwriterparamsIMAP;
+                m_objCreateWriterParamsGapps[0] = objmailboxwriterparamsGapps;
 
                 // Writer order matters: the first call fills m_IWriterObj and the second fills the
                 // Google writer. See GetWriterObj.
@@ -997,9 +997,9 @@ namespace MailMigrationWizard.UserControls
 
                         try
                         {
-                            long Seconds = m_StopWatch.ElapsedMilliseconds;
+                            long Milliseconds = m_StopWatch.ElapsedMilliseconds;
                             // Milliseconds are turned into whole seconds, so 1999 becomes 1.
-                            long Seconds1 = Convert.ToInt64(Seconds / 1000);
+                            long Seconds = Milliseconds / 1000;
                             m_StopWatch.Stop();
 
                             // Function call to update the status in Grid. A file whose scan failed
@@ -1007,9 +1007,9 @@ namespace MailMigrationWizard.UserControls
                             if (m_objExpReport.IsHandleCreated && !m_bScanFailed)
                             {
                                 if (m_objExpReport.InvokeRequired)
-                                    m_objExpReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar), new object[] { m_strCurFilePath, Seconds1, m_size });
+                                    m_objExpReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar), new object[] { m_strCurFilePath, Seconds, m_size });
                                 else
-                                    updateFinalProgressbar(m_strCurFilePath, Seconds1, m_size);
+                                    updateFinalProgressbar(m_strCurFilePath, Seconds, m_size);
                             }
                             else
                             {
@@ -1355,12 +1355,12 @@ namespace MailMigrationWizard.UserControls
         /// </summary>
         private double GetFileSize()
         {
-            double m_GB = 0;
+            double m_MB = 0;
             double m_DecSize = 0;
             string m_FilePath = "";
             double m_Size = 0;
             double PstSize = 0;
-            double ReqSize = 0;
+            double m_KB = 0;
             try
             {
                 if (m_objSelNSFDataTable != null)
@@ -1370,11 +1370,11 @@ namespace MailMigrationWizard.UserControls
                         if (m_ISDominoMailBoxSelected)
                         {
                             m_FilePath = dr[0].ToString();
-                            m_GB = m_DecSize / 1048576;
-                            ReqSize = (m_DecSize % 1048576) / 1024;
+                            m_MB = m_DecSize / 1048576;
+                            m_KB = (m_DecSize % 1048576) / 1024;
                             // This branch adds nothing to the total, because m_DecSize stays 0 in
                             // this method.
-                            m_Size = Math.Round((m_GB + (ReqSize / 1024)) / 1024, 2);
+                            m_Size = Math.Round((m_MB + (m_KB / 1024)) / 1024, 2);
                             PstSize = PstSize + m_Size;
                         }
                         else
@@ -1383,11 +1383,11 @@ namespace MailMigrationWizard.UserControls
                             FileInfo info = new FileInfo(m_FilePath);
                             // The result is in gigabytes. Whole megabytes come from integer
                             // division, leftover kilobytes are added as a fraction, and the sum is
-                            // divided by 1024. For example, 3,222,274,048 bytes gives m_GB = 3073
-                            // and ReqSize = 0, so the size is 3.0 GB.
-                            m_GB = info.Length / 1048576;
-                            ReqSize = (info.Length % 1048576) / 1024;
-                            m_Size = Math.Round((m_GB + (ReqSize / 1024)) / 1024, 2);
+                            // divided by 1024. For example, 3,222,274,048 bytes gives m_MB = 3073
+                            // and m_KB = 0, so the size is 3.0 GB.
+                            m_MB = info.Length / 1048576;
+                            m_KB = (info.Length % 1048576) / 1024;
+                            m_Size = Math.Round((m_MB + (m_KB / 1024)) / 1024, 2);
                             PstSize = PstSize + m_Size;
                         }
                         PstSize = Math.Round(PstSize, 2);
@@ -1408,8 +1408,8 @@ namespace MailMigrationWizard.UserControls
         {
             double m_Size = 0;
             double getBytes = 0;
-            double m_GB = 0;
             double m_MB = 0;
+            double m_KB = 0;
 
             try
             {
@@ -1418,9 +1418,9 @@ namespace MailMigrationWizard.UserControls
                 // result is in gigabytes, rounded to 2 decimals, so it can be compared with
                 // GetFileSize().
                 getBytes = info.TotalFreeSpace;
-                m_GB = getBytes / 1048576;
-                m_MB = (getBytes % 1048576) / 1024;
-                m_Size = Math.Round((m_GB + (m_MB / 1024)) / 1024, 2);
+                m_MB = getBytes / 1048576;
+                m_KB = (getBytes % 1048576) / 1024;
+                m_Size = Math.Round((m_MB + (m_KB / 1024)) / 1024, 2);
             }
             catch (Exception ex)
             {
@@ -1489,7 +1489,7 @@ namespace MailMigrationWizard.UserControls
             Stopwatch m_StopWatch = null;
 
             float m_size = 0;
-            Object[] m_objCreateWriterParams = null;
+            Object[] m_objCreateReaderParams = null;
 
             try
             {
@@ -1568,20 +1568,20 @@ namespace MailMigrationWizard.UserControls
                         // generic one.
                         if (m_objMainForm.Scan_Type_Filter == ScanTypeFilter.NSF)
                         {
-                            m_objCreateWriterParams = CreateParamForNSFReader(ref m_objNSFCreateParam, ref p_strFilePath, dr);
+                            m_objCreateReaderParams = CreateParamForNSFReader(ref m_objNSFCreateParam, ref p_strFilePath, dr);
                         }
                         else
                         {
-                            m_objCreateWriterParams = CreateParamForOtherReader(ref m_objCreateParam, ref p_strFilePath, dr);
+                            m_objCreateReaderParams = CreateParamForOtherReader(ref m_objCreateParam, ref p_strFilePath, dr);
                         }
 
                         WriterManager lobjWriterManager = new WriterManager();
 
                         // The PST parameters are only filled for PST exports.
                         CreateWriterParams p_objWriterCreateParam = new CreateWriterParams();
-                        Object[] m_objCreateWriterParams1 = new Object[1];
+                        Object[] m_objCreateWriterParams = new Object[1];
 
-                        Object[] m_objCreateWriterParams2 = new Object[1];
+                        Object[] m_objCreateWriterParamsGapps = new Object[1];
 
                         if (m_strExportAS == ExportAS.PST.ToString())
                         {
@@ -1636,7 +1636,7 @@ namespace MailMigrationWizard.UserControls
                                     p_objWriterCreateParam.SizeLimit = (long)50 * 1024 * 1024 * 1024;
                                 }
                             }
-                            m_objCreateWriterParams1[0] = p_objWriterCreateParam;
+                            m_objCreateWriterParams[0] = p_objWriterCreateParam;
                         }
 
                         // Each G Suite row provides the user name in column 1 and the password in
@@ -1647,56 +1647,56 @@ namespace MailMigrationWizard.UserControls
                             m_strDestO365UserId = dr[1].ToString();
 
                             //Sets the Values for Calendar Writer
-                            CreateMailboxWriterParams p_objWriterCreateParam1 = new CreateMailboxWriterParams();
-                            CreateMailboxWriterParams p_objWriterCreateParam2 = new CreateMailboxWriterParams();
-                            p_objWriterCreateParam1.userInfo = new GenericUserInfo();
-                            p_objWriterCreateParam1.tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Temp";
-                            p_objWriterCreateParam2.tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Temp";
+                            CreateMailboxWriterParams p_objIMAPWriterCreateParam = new CreateMailboxWriterParams();
+                            CreateMailboxWriterParams p_objGappsWriterCreateParam = new CreateMailboxWriterParams();
+                            p_objIMAPWriterCreateParam.userInfo = new GenericUserInfo();
+                            p_objIMAPWriterCreateParam.tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Temp";
+                            p_objGappsWriterCreateParam.tempPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Temp";
 
                             string m_strUsernName = dr[1].ToString();
                             string m_strUserPassword = dr[2].ToString();
                             
-                            p_objWriterCreateParam1.UserAdmin = new Credentials(m_strUsernName, m_strUserPassword);
-                            p_objWriterCreateParam2.UserId = m_strUsernName;
+                            p_objIMAPWriterCreateParam.UserAdmin = new Credentials(m_strUsernName, m_strUserPassword);
+                            p_objGappsWriterCreateParam.UserId = m_strUsernName;
                             
-                            p_objWriterCreateParam1.IMAPServerName = "imap.gmail.com";
-                            p_objWriterCreateParam1.PortNumber = 993;
-                            p_objWriterCreateParam1.IsImapCommands = false;
+                            p_objIMAPWriterCreateParam.IMAPServerName = "imap.gmail.com";
+                            p_objIMAPWriterCreateParam.PortNumber = 993;
+                            p_objIMAPWriterCreateParam.IsImapCommands = false;
 
-                            p_objWriterCreateParam2.tokenPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "//Token";
-                            p_objWriterCreateParam2.AdminId = null;
-                            p_objWriterCreateParam2.userInfo = new GenericUserInfo { };
-                            p_objWriterCreateParam2.IsImapCommands = false;
+                            p_objGappsWriterCreateParam.tokenPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "//Token";
+                            p_objGappsWriterCreateParam.AdminId = null;
+                            p_objGappsWriterCreateParam.userInfo = new GenericUserInfo { };
+                            p_objGappsWriterCreateParam.IsImapCommands = false;
 
                             //3. Defines the Object of the Array.
-                            m_objCreateWriterParams1[0] = p_objWriterCreateParam1;
-                            m_objCreateWriterParams2[0] = p_objWriterCreateParam2;
+                            m_objCreateWriterParams[0] = p_objIMAPWriterCreateParam;
+                            m_objCreateWriterParamsGapps[0] = p_objGappsWriterCreateParam;
 
                             if (m_objFilterOptions.MailSelected)
                             {
                                 // When a writer cannot be created, this file is skipped and the
                                 // loop moves on to the next row. Its grid row stays "Pending" and
                                 // ends up "Failed".
-                                if (!GetWriterObj(m_objExportInfo, m_WriterClassName, m_destPath, lobjWriterManager, m_objCreateWriterParams1))
+                                if (!GetWriterObj(m_objExportInfo, m_WriterClassName, m_destPath, lobjWriterManager, m_objCreateWriterParams))
                                 {
                                     continue;
                                 }
 
-                                if (!GetWriterObj(m_objExportInfoforGoogleApps, m_GAppsClassName, m_fullPathGApps, lobjWriterManager, m_objCreateWriterParams2))
+                                if (!GetWriterObj(m_objExportInfoforGoogleApps, m_GAppsClassName, m_fullPathGApps, lobjWriterManager, m_objCreateWriterParamsGapps))
                                 {
                                     continue;
                                 }
                             }
                             else
                             {
-                                if (!GetWriterObj(m_objExportInfoforGoogleApps, m_GAppsClassName, m_fullPathGApps, lobjWriterManager, m_objCreateWriterParams2))
+                                if (!GetWriterObj(m_objExportInfoforGoogleApps, m_GAppsClassName, m_fullPathGApps, lobjWriterManager, m_objCreateWriterParamsGapps))
                                 {
                                     continue;
                                 }
                             }
                         }
 
-                        m_IReaderObj = (IReader2)lobjReaderManager.GetReader(m_fullPath, m_ReaderClassName, m_objCreateWriterParams);
+                        m_IReaderObj = (IReader2)lobjReaderManager.GetReader(m_fullPath, m_ReaderClassName, m_objCreateReaderParams);
                         m_IsFileOpen = false;
                         // When no reader could be created, the file is opened only to find out
                         // why. An exception is shown to the user and m_IsFileOpen is set, which
@@ -1804,10 +1804,10 @@ namespace MailMigrationWizard.UserControls
                             {
                                 break;
                             }
-                                long Seconds = m_StopWatch.ElapsedMilliseconds;
+                                long Milliseconds = m_StopWatch.ElapsedMilliseconds;
                                 // For example, 61500 ms becomes 61 seconds, shown as "00 hrs: 01
                                 // mins: 01 Sec".
-                                long Seconds1 = Convert.ToInt64(Seconds / 1000);
+                                long Seconds = Milliseconds / 1000;
                                 m_StopWatch.Stop();
 
 
@@ -1821,9 +1821,9 @@ namespace MailMigrationWizard.UserControls
                                     if (m_objExpReport.IsHandleCreated && !m_bScanFailed)
                                     {
                                         if (m_objExpReport.InvokeRequired)
-                                            m_objExpReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar), new object[] { m_strCurFilePath, Seconds1, m_size });
+                                            m_objExpReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar), new object[] { m_strCurFilePath, Seconds, m_size });
                                         else
-                                            updateFinalProgressbar(m_strCurFilePath, Seconds1, m_size);
+                                            updateFinalProgressbar(m_strCurFilePath, Seconds, m_size);
                                     }
                                     else
                                     {
@@ -2043,7 +2043,7 @@ namespace MailMigrationWizard.UserControls
                             if (m_IReaderObj != null && p_objSysFolder.m_objFolderID != null)
                             {
                                 // The return value of GetFolderItems is not checked.
-                                uint uiRet = m_IReaderObj.GetFolderItems(p_getParams, p_objSysFolder.m_objFolderID);
+                                m_IReaderObj.GetFolderItems(p_getParams, p_objSysFolder.m_objFolderID);
                                 m_CurFolderCount++;
                                 // The divisor m_objFolderColl.Count is at least 1 here, because
                                 // this line only runs inside the loop over that collection.
@@ -2153,9 +2153,9 @@ namespace MailMigrationWizard.UserControls
                     // The per-file credential entries are visited but nothing is taken from them.
                     if (m_htFilesAndCredentials != null && m_htFilesAndCredentials.Contains(tokens[0].ToString()))
                     {
-                        foreach (string key1 in m_htFilesAndCredentials.Keys)
+                        foreach (string key in m_htFilesAndCredentials.Keys)
                         {
-                            ArrayList arrayList = (ArrayList)m_htFilesAndCredentials[key1];
+                            ArrayList arrayList = (ArrayList)m_htFilesAndCredentials[key];
                             foreach (PrinoVex.UNCFileDetails uncModify in arrayList)
                             {
                                 if (uncModify.ModifiedFilePath == row[0].ToString())
@@ -2222,14 +2222,14 @@ namespace MailMigrationWizard.UserControls
         }
         
         /// <summary>
-        /// The value returned is in megabytes, although the local names say KB. For example,
-        /// 5,767,168 bytes gives 5 whole MB plus 512 KB, which is 5.5 MB.
+        /// The value returned is in megabytes. For example, 5,767,168 bytes gives 5 whole MB plus
+        /// 512 KB, which is 5.5 MB.
         /// </summary>
         private float GetFileSize(string p_strFilePath)
         {
-            long MB = 1048576;
-            long KB = 0;
-            float m_OB = 0;
+            long BytesInMB = 1048576;
+            long MB = 0;
+            float KB = 0;
             float Size = 0;
             try
             {
@@ -2239,19 +2239,19 @@ namespace MailMigrationWizard.UserControls
                 {
 
                     FileInfo info = new FileInfo(p_strFilePath);
-                    KB = info.Length / MB;
-                    m_OB = (info.Length % MB) / 1024;
+                    MB = info.Length / BytesInMB;
+                    KB = (info.Length % BytesInMB) / 1024;
                 }
                 else
                 {
-                    KB = m_lngExportedBytes / MB;
-                    m_OB = (m_lngExportedBytes % MB) / 1024;
+                    MB = m_lngExportedBytes / BytesInMB;
+                    KB = (m_lngExportedBytes % BytesInMB) / 1024;
                 }
                 // Results under 1 MB keep 4 decimals so that small exports do not show as 0.
-                if (KB != 0)
-                    Size = (float)Math.Round((KB + (m_OB / 1024)), 2);
+                if (MB != 0)
+                    Size = (float)Math.Round((MB + (KB / 1024)), 2);
                 else
-                    Size = (float)Math.Round((KB + (m_OB / 1024)), 4);
+                    Size = (float)Math.Round((MB + (KB / 1024)), 4);
             }
             catch (Exception ex)
             {
@@ -3070,7 +3070,7 @@ namespace MailMigrationWizard.UserControls
                     // With no open fail CSV, failures are kept in Export_Report's list.
                     // CreateFolderReportForImpersonatedFiles later writes them out.
                     Fail_Report fail_report = new Fail_Report(p_Subject, p_strFolderPath, p_Reason);
-                    Export_Report.addFailReportToCSV(fail_report);
+                    Export_Report.addFailReport(fail_report);
                 }
             }
             catch (Exception ex)
@@ -3086,14 +3086,14 @@ namespace MailMigrationWizard.UserControls
             {
                 return;
             }
-                int TFC = (int)m_objSelNSFDataTable.Rows.Count;
+                int TotalFileCount = m_objSelNSFDataTable.Rows.Count;
                 try
                 {
                     // The reader's percentage is scaled into the slot of the current file. For
                     // example, with 3 files, file counter 2 and the reader at 60: (1*100/3) = 33,
                     // plus 60/3 = 20, gives 53.
-                    int m_Percent = (m_iFileCounter - 1) * 100 / TFC;
-                    m_Percent = m_Percent + (p_iPercentatge / TFC);
+                    int m_Percent = (m_iFileCounter - 1) * 100 / TotalFileCount;
+                    m_Percent = m_Percent + (p_iPercentatge / TotalFileCount);
                     m_objExpReport.Invoke(new UpdatedPercentage(updatePercentage), new object[] { m_Percent });
                 }
                 catch (Exception exp)
@@ -3188,7 +3188,6 @@ namespace MailMigrationWizard.UserControls
                 p_objMail.m_strFolderPath = fPath;
             }
 
-            GenericMessageItem p_objGenericItem = p_objMail;
             try
             {
                 if (m_objFolderColl.ContainsKey(p_objMail.m_objMailID.m_objFolderID.m_strFolderID))
@@ -3457,14 +3456,14 @@ namespace MailMigrationWizard.UserControls
             return special;
         }
 
-        private void CheckFolderMapping(ref GenericMessageItem f_objGenericItem, ref Folder m_objFolder)
+        private void CheckFolderMapping(ref GenericMessageItem f_objGenericItem, ref Folder p_objFolder)
         {
             try
             {
                 Mail p_objMail = (Mail)f_objGenericItem;
                 if (m_objFilterOptions.FolderMapping)
                 {
-                    p_objMail.FolderPath = m_objFolder.m_folderPath;
+                    p_objMail.FolderPath = p_objFolder.m_folderPath;
                 }
             }
             catch (Exception exp)
@@ -3697,9 +3696,9 @@ namespace MailMigrationWizard.UserControls
                 // Converts elapsed seconds into "HH hrs: MM mins: SS Sec". For example, 3725 gives
                 // "01 hrs: 02 mins: 05 Sec". Hours are not capped, so values of 100 or more print
                 // in full.
-                long minutes = Convert.ToInt64(p_Seconds / 60);
-                long hours = Convert.ToInt64(minutes / 60);
-                long seconds = Convert.ToInt64(p_Seconds % 60);
+                long minutes = p_Seconds / 60;
+                long hours = minutes / 60;
+                long seconds = p_Seconds % 60;
                 minutes = minutes % 60;
 
                 if (hours < 10)
@@ -3746,7 +3745,6 @@ namespace MailMigrationWizard.UserControls
         /// </summary>
         private void p_objReader_eGetFolder(object p_obj)
         {
-            bool m_IsDefaultRequired = false;
             try
             {
                 // The current folder is replaced on every folder event. Item events then look
@@ -3835,42 +3833,41 @@ namespace MailMigrationWizard.UserControls
         /// <summary>
         /// Shortens paths over 220 characters and logs the original against the trimmed path.
         /// </summary>
-        private void TrimFolderPath(ref Folder m_objFolder)
+        private void TrimFolderPath(ref Folder p_objFolder)
         {
-            string m_strTsxFolderPath = null;
+            string m_strTrimmedFolderPath = null;
             try
             {
-                string m_strOriginalPath = m_objFolder.m_folderPath;
+                string m_strOriginalPath = p_objFolder.m_folderPath;
                 // The trim CSV is opened on the first trim only while m_trimmedFoledCount is 0.
                 // That count only rises when a second cut to 220 happens, so later trims can open
                 // the CSV again.
                 if (m_trimmedFoledCount == 0)
                 {
-                    CreateCSVForTrimFolder(m_objFolder.m_strMailboxName);                    
+                    CreateCSVForTrimFolder(p_objFolder.m_strMailboxName);                    
                 }
                 // The new path is "\\mailbox\\PrinoVex Long Folder Path\\leaf". If that is still
                 // over 220 characters, it is cut to exactly 220.
-                if (m_objFolder.m_folderPath.Length > 220)
+                if (p_objFolder.m_folderPath.Length > 220)
                 {
-                    m_strTsxFolderPath = "\\" +  m_objFolder.m_strMailboxName +  "\\PrinoVex Long Folder Path\\";
+                    m_strTrimmedFolderPath = "\\" +  p_objFolder.m_strMailboxName +  "\\PrinoVex Long Folder Path\\";
                     // Only the last path part is kept under the long-path folder.
-                    string f_FolderName = m_objFolder.m_folderPath.Substring(m_objFolder.m_folderPath.LastIndexOf('\\') + 1);
-                    m_strTsxFolderPath += f_FolderName;
-                    if (m_strTsxFolderPath.Length > 220)
+                    string f_FolderName = p_objFolder.m_folderPath.Substring(p_objFolder.m_folderPath.LastIndexOf('\\') + 1);
+                    m_strTrimmedFolderPath += f_FolderName;
+                    if (m_strTrimmedFolderPath.Length > 220)
                     {
                         // For example, a 230-character path loses its last 10 characters.
-                        int length = m_strTsxFolderPath.Length - 220;
-                        m_strTsxFolderPath = m_strTsxFolderPath.Substring(0, (m_strTsxFolderPath.Length - length));
+                        int length = m_strTrimmedFolderPath.Length - 220;
+                        m_strTrimmedFolderPath = m_strTrimmedFolderPath.Substring(0, (m_strTrimmedFolderPath.Length - length));
                         m_trimmedFoledCount++;
                     }
-                    m_objFolder.m_folderPath = m_strTsxFolderPath;
+                    p_objFolder.m_folderPath = m_strTrimmedFolderPath;
                 }
                 if (m_objTextTrimFolderWriter != null)
                 {
-                    StringBuilder strb = null;
-                    strb = new StringBuilder();
+                    StringBuilder strb = new StringBuilder();
                     strb.Append(m_strOriginalPath + ",");
-                    strb.Append(m_objFolder.m_folderPath);
+                    strb.Append(p_objFolder.m_folderPath);
                     m_objTextTrimFolderWriter.WriteLine(strb);
                     m_objTextTrimFolderWriter.Flush();
                 }
@@ -4240,11 +4237,11 @@ namespace MailMigrationWizard.UserControls
                     m_objFileProtection = new FileProtection();
                     // The XML file is stored encrypted and is decrypted in memory before it is
                     // parsed.
-                    string p_strDecPath = m_objFileProtection.DecryptXMLFile(m_strXmlPath);
-                    if (!string.IsNullOrEmpty(p_strDecPath))
+                    string strDecryptedXml = m_objFileProtection.DecryptXMLFile(m_strXmlPath);
+                    if (!string.IsNullOrEmpty(strDecryptedXml))
                     {
                         m_xmldoc = new XmlDocument();
-                        m_xmldoc.LoadXml(p_strDecPath);
+                        m_xmldoc.LoadXml(strDecryptedXml);
                         m_xmlnode = m_xmldoc.GetElementsByTagName(MessageClass.WriterXMLTagName);
 
                         // Nodes missing a name, DLL or class attribute are skipped.
@@ -4304,11 +4301,11 @@ namespace MailMigrationWizard.UserControls
                 if (File.Exists(m_strXmlPath))
                 {
                     m_objFileProtection = new FileProtection();
-                    string p_strDecPath = m_objFileProtection.DecryptXMLFile(m_strXmlPath);
-                    if (!string.IsNullOrEmpty(p_strDecPath))
+                    string strDecryptedXml = m_objFileProtection.DecryptXMLFile(m_strXmlPath);
+                    if (!string.IsNullOrEmpty(strDecryptedXml))
                     {
                         m_xmldoc = new XmlDocument();
-                        m_xmldoc.LoadXml(p_strDecPath);
+                        m_xmldoc.LoadXml(strDecryptedXml);
                         XmlNodeList m_xmlnode = m_xmldoc.GetElementsByTagName(MessageClass.ReaderXMLTagName);
 
                         foreach (XmlNode node in m_xmlnode)
