@@ -325,22 +325,18 @@ namespace MailMigrationWizard.Classes
         {
             bool blnRetValue = false;
             string strTableName = null;
-            string strsourcepath = "";
-            string strDestid = "";
 
             try
             {
                 m_objDBLayer = new DataAccessLayer();
 
-                strsourcepath = p_strSourceFilePath;
-                strDestid = p_strDestinationID;
                 m_DBPath = p_strDBPath;
 
                 // The table name is the MD5 of source path + "_" + destination id, as 32 uppercase
                 // hex characters, so the same source and destination pair always maps to the same
                 // table across runs. With the "TBL_" prefix the name is 36 characters, and it
                 // stays a valid SQL identifier whatever characters the paths contain.
-                strTableName = CreateMD5HashCode(strsourcepath + "_" + strDestid);
+                strTableName = CreateMD5HashCode(p_strSourceFilePath + "_" + p_strDestinationID);
 
                 if (string.IsNullOrEmpty(strTableName) == false)
                 {
