@@ -278,16 +278,14 @@ namespace PrinoVex
                 // For example, "C:\Mail" gives the volume "C:" and the folder "\Mail". A path
                 // without a colon gives one element, so index 1 throws and the outer handler logs
                 // it.
-                string l_volume = l_arStrList[0].ToString() + ":";
-                string l_path = l_arStrList[1].ToString();
+                string l_volume = l_arStrList[0] + ":";
+                string l_path = l_arStrList[1];
 
                 // WQL needs the folder to end in a backslash, with backslashes doubled and quotes
                 // escaped: "\Mail" becomes "\\Mail\\".
                 l_path = l_path.TrimEnd(new char[] { '\\' }) + "\\";
                 l_path = l_path.Replace("\\", "\\\\");
                 l_path = l_path.Replace("'", "\\'");
-
-                ArrayList l_fileList;
 
                 HostSearchResult l_objResult = new HostSearchResult();
 
@@ -324,8 +322,6 @@ namespace PrinoVex
                 else
                     l_objMgtScope = new ManagementScope(@"\\" + p_currentHost + "\\" + "root" + "\\" + "Cimv2");
 
-                string name = p_username;
-                string domain = p_domainname;
                 string passwd = p_passwrd;
 
                 try

@@ -101,12 +101,12 @@ namespace PrinoVex
                         {
 
                             Object l_objResult = m_queueList.Dequeue();
-                            HostSearchResult l_objS = l_objResult as HostSearchResult;
-                            if (l_objS == null || l_objS.fileList == null)
+                            HostSearchResult l_objHostResult = l_objResult as HostSearchResult;
+                            if (l_objHostResult == null || l_objHostResult.fileList == null)
                                 continue;
 
-                            String l_strHostname = l_objS.Hostname;
-                            ArrayList l_arList = l_objS.fileList;
+                            String l_strHostname = l_objHostResult.Hostname;
+                            ArrayList l_arList = l_objHostResult.fileList;
 
                             for (int i = 0; i < l_arList.Count; i++)
                             {
