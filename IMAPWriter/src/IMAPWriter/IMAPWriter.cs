@@ -656,13 +656,11 @@ namespace IMAPWriter
                         }
                         objThradData = new ThreadData();
                         objThradData.Path = p_objFolder.m_folderPath;
-                        GenericMessageItem objGenericMessageItem = null;
-                        objGenericMessageItem = new TORTEZA.SysMessagingItems.Mail();
+                        GenericMessageItem objGenericMessageItem = new TORTEZA.SysMessagingItems.Mail();
                         // The message is cloned because the worker thread outlives this call, so
                         // it must not share the caller's Mail instance. This assumes the item is a
                         // Mail and throws otherwise.
                         objGenericMessageItem.Clone((Mail)p_objParams.objGenericMsgItem);
-                        objThradData.Path = p_objFolder.m_folderPath;
                         objThradData.objGenericMsgItem = objGenericMessageItem;
                         ThreadStart entryPoint = delegate()
                         {
