@@ -476,8 +476,7 @@ namespace MailMigrationWizard
                 }
                 else if (!m_IsCompleted)
                 {
-                    DialogResult selectedResult = DialogResult.None;
-                    selectedResult = SysFramework.Tools.SysUtil.ShowAlert(MessageClass.strAppName, "Are you sure you want to close the application?", SysFramework.Tools.Choice.YesNo, SysFramework.Tools.IconType.Question);
+                    DialogResult selectedResult = SysFramework.Tools.SysUtil.ShowAlert(MessageClass.strAppName, "Are you sure you want to close the application?", SysFramework.Tools.Choice.YesNo, SysFramework.Tools.IconType.Question);
                     if (selectedResult == DialogResult.No)
                     {
                         e.Cancel = true;
